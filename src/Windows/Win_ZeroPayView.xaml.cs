@@ -5,10 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using 밴드등록기.Helper;
-using 밴드등록기.Models.ResultModels;
 using 밴드등록기.Utils;
 using Newtonsoft.Json;
-using 밴드등록기.Models.SendModels;
 using 밴드등록기.ViewModels;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -60,6 +58,7 @@ namespace 밴드등록기.Windows
             // constructor.
             GetMemberData();
             Win_ZeroPayView.Web = new System.Windows.Forms.WebBrowser();
+            Win_ZeroPayView.Web.DocumentCompleted += web_Content_DocumentCompleted;
             // Keeps the payment page's script errors from popping up dialogs.
             Win_ZeroPayView.Web.ScriptErrorsSuppressed = true;
             this.WindowsFormsHost.Child = Win_ZeroPayView.Web;
@@ -112,6 +111,7 @@ namespace 밴드등록기.Windows
 
             GetMemberData();
             Win_ZeroPayView.Web = new System.Windows.Forms.WebBrowser();
+            Win_ZeroPayView.Web.DocumentCompleted += web_Content_DocumentCompleted;
             Win_ZeroPayView.Web.ScriptErrorsSuppressed = true;
             this.WindowsFormsHost.Child = Win_ZeroPayView.Web;
             Win_ZeroPayView.Win = this.WindowsFormsHost;
@@ -155,6 +155,7 @@ namespace 밴드등록기.Windows
 
             GetMemberData();
             Win_ZeroPayView.Web = new System.Windows.Forms.WebBrowser();
+            Win_ZeroPayView.Web.DocumentCompleted += web_Content_DocumentCompleted;
             Win_ZeroPayView.Web.ScriptErrorsSuppressed = true;
             this.WindowsFormsHost.Child = Win_ZeroPayView.Web;
             Win_ZeroPayView.Win = this.WindowsFormsHost;
@@ -192,6 +193,7 @@ namespace 밴드등록기.Windows
 
             GetMemberData();
             Win_ZeroPayView.Web = new System.Windows.Forms.WebBrowser();
+            Win_ZeroPayView.Web.DocumentCompleted += web_Content_DocumentCompleted;
             Win_ZeroPayView.Web.ScriptErrorsSuppressed = true;
             this.WindowsFormsHost.Child = Win_ZeroPayView.Web;
             Win_ZeroPayView.Win = this.WindowsFormsHost;
