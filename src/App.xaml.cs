@@ -1,4 +1,3 @@
-using 밴드등록기.BandModels;
 using 밴드등록기.Models;
 using 밴드등록기.ViewModels;
 using System.Windows;
@@ -11,7 +10,7 @@ namespace 밴드등록기
     /// </summary>
     public partial class App : Application
     {
-        private Hardcodet.Wpf.TaskbarNotification.TaskbarIcon notifyIcon;
+        private H.NotifyIcon.TaskbarIcon notifyIcon;
 
         protected override void OnStartup(StartupEventArgs e)
         {
@@ -30,7 +29,9 @@ namespace 밴드등록기
                 mainWindow.DataContext = mainViewModel;
                 mainWindow.Show();
 
-                notifyIcon = (Hardcodet.Wpf.TaskbarNotification.TaskbarIcon)FindResource("NotifyIcon");
+                notifyIcon = (H.NotifyIcon.TaskbarIcon)FindResource("NotifyIcon");
+                // 리소스로 선언한 트레이 아이콘은 직접 생성해야 표시됨 (창은 보이는 상태 유지)
+                notifyIcon.ForceCreate(false);
                 (notifyIcon.DataContext as NotifyIconViewModel).mainWindowModel = mainViewModel;
 
                 mainViewModel.notifyIcon = notifyIcon;

@@ -138,20 +138,20 @@ namespace 밴드등록기
         {
             try
             {
-                environmentInfo.LoginIDSaveFlag = bool.Parse(Models.Module_Registry.ReadRegKey(regPath, "LoginIDSaveFlag", true).ToString());
+                environmentInfo.LoginIDSaveFlag = bool.Parse(Module_Registry.ReadRegKey(regPath, "LoginIDSaveFlag", true).ToString());
 
-                environmentInfo.AutoLogin = bool.Parse(Models.Module_Registry.ReadRegKey(regPath, "AutoLogin", false).ToString());
+                environmentInfo.AutoLogin = bool.Parse(Module_Registry.ReadRegKey(regPath, "AutoLogin", false).ToString());
 
-                environmentInfo.Guid = (string)Models.Module_Registry.ReadRegKey(regPath, "GUID", System.Guid.NewGuid().ToString());
+                environmentInfo.Guid = (string)Module_Registry.ReadRegKey(regPath, "GUID", System.Guid.NewGuid().ToString());
 
-                environmentInfo.ReadAlarmDate = Models.Module_Registry.ReadRegKey(regPath, "ReadAlarmDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")).ToString();
-                environmentInfo.LoginIDSaveFlag = bool.Parse(Models.Module_Registry.ReadRegKey(regPath, "LoginIDSaveFlag", true).ToString());
+                environmentInfo.ReadAlarmDate = Module_Registry.ReadRegKey(regPath, "ReadAlarmDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")).ToString();
+                environmentInfo.LoginIDSaveFlag = bool.Parse(Module_Registry.ReadRegKey(regPath, "LoginIDSaveFlag", true).ToString());
 
                 Module_Main.DES.Key = Module_Main.desKey;
                 Module_Main.DES.IV = Module_Main.desKey;
 
-                environmentInfo.LoginID = (string)Models.Module_Registry.ReadRegKey(regPath, "LoginID", "");
-                environmentInfo.LoginPassword = DecryptData((string)Models.Module_Registry.ReadRegKey(regPath, "LoginPassword", ""));
+                environmentInfo.LoginID = (string)Module_Registry.ReadRegKey(regPath, "LoginID", "");
+                environmentInfo.LoginPassword = DecryptData((string)Module_Registry.ReadRegKey(regPath, "LoginPassword", ""));
 
                 Directory.CreateDirectory(environmentInfo.FileReceivePath);
             }

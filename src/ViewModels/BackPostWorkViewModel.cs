@@ -1,6 +1,6 @@
 using CefSharp;
 using HtmlAgilityPack;
-using Hardcodet.Wpf.TaskbarNotification;
+using H.NotifyIcon;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using 밴드등록기;

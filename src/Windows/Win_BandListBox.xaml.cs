@@ -3,10 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using 밴드등록기.Helper;
-using 밴드등록기.Models.ResultModels;
 using 밴드등록기.Utils;
 using Newtonsoft.Json;
-using 밴드등록기.Models.SendModels;
 using 밴드등록기.ViewModels;
 
 namespace 밴드등록기.Windows

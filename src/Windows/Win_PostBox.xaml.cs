@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using 밴드등록기.Helper;
-using 밴드등록기.Models.ResultModels;
 using 밴드등록기.Utils;
 
 namespace 밴드등록기.Windows

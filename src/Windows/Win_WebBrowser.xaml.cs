@@ -6,9 +6,7 @@ using System.Management;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using 밴드등록기.Helper;
-using 밴드등록기.Models.ResultModels;
 using Newtonsoft.Json;
-using 밴드등록기.Models.SendModels;
 using 밴드등록기.ViewModels;
 using 밴드등록기.Works;
 
