@@ -27,6 +27,7 @@ namespace 밴드등록기.ViewModels
         private ICommand _LogOutCommand;
         private ICommand _PaymentCommand;
         private ICommand _PaymentBackCommand;
+        private ICommand _LoginPageCommand;
 
         public MainWindowViewModel()
         {
@@ -118,6 +119,23 @@ namespace 밴드등록기.ViewModels
                         VisibleIDX = 2;
                     });
                 return _PaymentBackCommand;
+            }
+        }
+
+        /// <summary>
+        /// 계정 찾기, 회원가입 페이지에서 로그인 페이지로
+        /// </summary>
+        public ICommand LoginPageCommand
+        {
+            get
+            {
+                if (_LoginPageCommand == null)
+                    _LoginPageCommand = new RelayCommand(param =>
+                    {
+                        HideGrid();
+                        VisibleIDX = 0;
+                    });
+                return _LoginPageCommand;
             }
         }
 

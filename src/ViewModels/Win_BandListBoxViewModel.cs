@@ -20,11 +20,6 @@ namespace 밴드등록기.ViewModels
             this.workAccount = workAccount;
         }
 
-        public string workAccountId
-        {
-            get { return workAccount.workAccountId; }
-        }
-
         public ObservableCollection<Band> workAccountBandList
         {
             get { return workAccount.workAccountBandList; }
