@@ -1847,8 +1847,9 @@ namespace 밴드등록기.ViewModels
                     return;
                 }
 
-                // Lines without a comma, or with fewer than five comma-separated fields, are
-                // skipped. Only the first four are used, in the order type, id, password, delay.
+                // Lines without a comma, or with fewer than four comma-separated fields, are
+                // skipped. The four are read in the order DataLocalSave writes them: type, id,
+                // password, delay.
                 foreach (var loadTxt in loadTxtList)
                 {
                     if (!loadTxt.Contains(","))
@@ -1856,7 +1857,7 @@ namespace 밴드등록기.ViewModels
                         continue;
                     }
 
-                    if (loadTxt.Split(',').Length < 5)
+                    if (loadTxt.Split(',').Length < 4)
                     {
                         continue;
                     }
