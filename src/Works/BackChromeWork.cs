@@ -165,10 +165,11 @@ namespace 밴드등록기.Works
                 if (workLine.StartsWith(linkPathMarker)) continue;
 
                 string url = workLine.Substring(1, workLine.Length - 2).Trim();
-                string extension = Path.GetExtension(new Uri(url).AbsolutePath);
-                string file = folder + "\\" + post.tick + "_" + files.Count + (string.IsNullOrEmpty(extension) ? ".jpg" : extension);
+                string file;
                 try
                 {
+                    string extension = Path.GetExtension(new Uri(url).AbsolutePath);
+                    file = folder + "\\" + post.tick + "_" + files.Count + (string.IsNullOrEmpty(extension) ? ".jpg" : extension);
                     WebController.DownImage(new Dictionary<string, string> { { "Url", url }, { "File", file } });
                 }
                 catch (Exception ex)
