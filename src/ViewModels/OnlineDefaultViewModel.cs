@@ -1,3 +1,5 @@
+using System;
+using System.Windows;
 using System.Windows.Input;
 using 밴드등록기.Utils;
 using 밴드등록기.Works;
@@ -61,13 +63,7 @@ namespace 밴드등록기.ViewModels
             get
             {
                 if (_PostTabCommand == null)
-                    _PostTabCommand = new RelayCommand(param =>
-                    {
-                        gradi.Default();
-                        gradi.SetFocus("post");
-                        mainWindowViewModel.postWorkViewModel.ChangeSize(Module_Main._mainWindow);
-                        currentPageViewModel = mainWindowViewModel.postWorkViewModel;
-                    });
+                    _PostTabCommand = new RelayCommand(param => ShowTab("post", mainWindowViewModel.postWorkViewModel, mainWindowViewModel.postWorkViewModel.ChangeSize));
                 return _PostTabCommand;
             }
         }
@@ -77,15 +73,20 @@ namespace 밴드등록기.ViewModels
             get
             {
                 if (_BackupTabCommand == null)
-                    _BackupTabCommand = new RelayCommand(param =>
-                    {
-                        gradi.Default();
-                        gradi.SetFocus("backup");
-                        mainWindowViewModel.backPostWorkViewModel.ChangeSize(Module_Main._mainWindow);
-                        currentPageViewModel = mainWindowViewModel.backPostWorkViewModel;
-                    });
+                    _BackupTabCommand = new RelayCommand(param => ShowTab("backup", mainWindowViewModel.backPostWorkViewModel, mainWindowViewModel.backPostWorkViewModel.ChangeSize));
                 return _BackupTabCommand;
             }
+        }
+
+        /// <summary>
+        /// 탭 전환: 헤더 색상, 창 크기에 맞춘 목록 너비, 보여줄 탭
+        /// </summary>
+        private void ShowTab(string tab, IPageViewModel page, Action<Window> changeSize)
+        {
+            gradi.Default();
+            gradi.SetFocus(tab);
+            changeSize(Module_Main._mainWindow);
+            currentPageViewModel = page;
         }
     }
 }
