@@ -119,7 +119,13 @@ namespace 밴드등록기.Works
         /// </summary>
         private void AddPost(HtmlNode card)
         {
-            string text = HtmlEntity.DeEntitize(card.SelectSingleNode(postText)?.InnerText ?? string.Empty).Trim();
+            // 본문의 줄바꿈(<br>)은 줄로 남김
+            HtmlNode body = card.SelectSingleNode(postText);
+            foreach (HtmlNode br in (body?.SelectNodes(".//br") ?? Enumerable.Empty<HtmlNode>()).ToList())
+            {
+                br.ParentNode.ReplaceChild(card.OwnerDocument.CreateTextNode("\n"), br);
+            }
+            string text = HtmlEntity.DeEntitize(body?.InnerText ?? string.Empty).Trim();
             List<string> images = (card.SelectNodes(postImage) ?? Enumerable.Empty<HtmlNode>())
                 .Select(img => img.GetAttributeValue("src", string.Empty))
                 .Where(src => src.Contains(imageHost))
