@@ -67,16 +67,14 @@ namespace CefSharp
 
     public class FrameLoadEndEventArgs : EventArgs
     {
-        public FrameLoadEndEventArgs(IFrame frame, int httpStatusCode)
+        public FrameLoadEndEventArgs(IFrame frame)
         {
             Frame = frame;
             Url = frame.Url;
-            HttpStatusCode = httpStatusCode;
         }
 
         public IFrame Frame { get; private set; }
         public string Url { get; private set; }
-        public int HttpStatusCode { get; private set; }
     }
 
     public class JavascriptResponse

@@ -17,7 +17,7 @@ namespace CefSharp.Wpf
         public void Load(string url)
         {
             Address = url;
-            Task.Run(() => FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(new Frame(url), 200)));
+            Task.Run(() => FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(new Frame(url))));
         }
 
         public Task<JavascriptResponse> EvaluateScriptAsync(string script, TimeSpan? timeout = null)
