@@ -113,11 +113,7 @@ namespace 밴드등록기.ViewModels
             get
             {
                 if (_PaymentBackCommand == null)
-                    _PaymentBackCommand = new RelayCommand(param =>
-                    {
-                        HideGrid();
-                        VisibleIDX = 2;
-                    });
+                    _PaymentBackCommand = new RelayCommand(param => ShowPage(2));
                 return _PaymentBackCommand;
             }
         }
@@ -130,11 +126,7 @@ namespace 밴드등록기.ViewModels
             get
             {
                 if (_LoginPageCommand == null)
-                    _LoginPageCommand = new RelayCommand(param =>
-                    {
-                        HideGrid();
-                        VisibleIDX = 0;
-                    });
+                    _LoginPageCommand = new RelayCommand(param => ShowPage(0));
                 return _LoginPageCommand;
             }
         }
@@ -153,8 +145,7 @@ namespace 밴드등록기.ViewModels
                 Module_Main.ShowMessageBox("", "결제 정보를 불러올 수 없습니다. 잠시후 다시 시도해주세요.", ex.ToString());
                 return;
             }
-            HideGrid();
-            VisibleIDX = 3;
+            ShowPage(3);
         }
 
         private void LogOut()
@@ -163,8 +154,13 @@ namespace 밴드등록기.ViewModels
             backPostWorkViewModel.LogOut();
             Module_Main.IsLogin = false;
             onlineLoginViewModel.Initialize();
+            ShowPage(0);
+        }
+
+        private void ShowPage(int idx)
+        {
             HideGrid();
-            VisibleIDX = 0;
+            VisibleIDX = idx;
         }
     }
 }

@@ -12,24 +12,21 @@ namespace 밴드등록기.Tests
         public void GradiColoursOnlyTheFocusedTab()
         {
             Gradi gradi = new Gradi();
+            string[] Stops(Gradi g) => new[] { g.postTabGradientStart, g.postTabGradientEnd, g.backUpTabGradientStart, g.backUpTabGradientEnd };
 
             gradi.SetFocus("post");
-            Assert.Equal(new[] { "#3b3d4c", "#469656", "Transparent", "Transparent" },
-                new[] { gradi.postTabGradientStart, gradi.postTabGradientEnd, gradi.backUpTabGradientStart, gradi.backUpTabGradientEnd });
+            Assert.Equal(new[] { "#3b3d4c", "#469656", "Transparent", "Transparent" }, Stops(gradi));
 
             gradi.Default();
             gradi.SetFocus("backup");
-            Assert.Equal(new[] { "Transparent", "Transparent", "#3b3d4c", "#469656" },
-                new[] { gradi.postTabGradientStart, gradi.postTabGradientEnd, gradi.backUpTabGradientStart, gradi.backUpTabGradientEnd });
+            Assert.Equal(new[] { "Transparent", "Transparent", "#3b3d4c", "#469656" }, Stops(gradi));
 
             gradi.SetFocus("other");
-            Assert.Equal(new[] { "Transparent", "Transparent", "#3b3d4c", "#469656" },
-                new[] { gradi.postTabGradientStart, gradi.postTabGradientEnd, gradi.backUpTabGradientStart, gradi.backUpTabGradientEnd });
+            Assert.Equal(new[] { "Transparent", "Transparent", "#3b3d4c", "#469656" }, Stops(gradi));
 
             gradi.SetFocus("post");
             gradi.Default();
-            Assert.Equal(new[] { "Transparent", "Transparent", "Transparent", "Transparent" },
-                new[] { gradi.postTabGradientStart, gradi.postTabGradientEnd, gradi.backUpTabGradientStart, gradi.backUpTabGradientEnd });
+            Assert.Equal(new[] { "Transparent", "Transparent", "Transparent", "Transparent" }, Stops(gradi));
         }
 
         [Fact]
