@@ -13,10 +13,11 @@ namespace 밴드등록기.Views
             InitializeComponent();
         }
 
-        // 기간을 고르면 금액과 만료 예정일 다시 계산
+        // 사용자가 기간을 고르면 금액과 만료 예정일 다시 계산
+        // 페이지가 숨겨진 동안의 선택(시작 시 바인딩, Init)은 건너뜀: 금액과 날짜는 Init이 정함
         private void PeriodBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (periodBox.SelectedItem != null)
+            if (periodBox.IsVisible && periodBox.SelectedItem != null)
                 ((PaymentViewModel)DataContext).MonthChangeCommand.Execute(null);
         }
     }
