@@ -1849,7 +1849,8 @@ namespace 밴드등록기.ViewModels
 
                 // Lines without a comma, or with fewer than four comma-separated fields, are
                 // skipped. The four are read in the order DataLocalSave writes them: type, id,
-                // password, delay.
+                // password, delay. Each account gets its own tick, counted up from one reading.
+                long tick = DateTime.Now.Ticks;
                 foreach (var loadTxt in loadTxtList)
                 {
                     if (!loadTxt.Contains(","))
@@ -1889,7 +1890,7 @@ namespace 밴드등록기.ViewModels
                     }
 
                     WorkAccount workAccount = new WorkAccount();
-                    workAccount.tick = DateTime.Now.Ticks.ToString();
+                    workAccount.tick = (tick++).ToString();
                     workAccount.idx = (this.backWorkList.Count + 1).ToString();
                     workAccount.workAccountId = workId;
                     workAccount.workAccountPwd = workPwd;
@@ -2399,15 +2400,17 @@ namespace 밴드등록기.ViewModels
 
             Module_Main.fileThread = new System.Threading.Thread(new System.Threading.ThreadStart(() =>
             {
-                // Lines need at least three comma-separated fields, read in the order type, id,
-                // password. The delay is the one currently chosen on the screen.
-                Module_Main.ShowMessageBox("", "TXT파일형식을 지원하며 (아이디, 비밀번호, 타입은 [,]따음표 및 [TAB] 구분 아이디와 아이디는 엔터로 구분). \r\n예: 아이디,비밀번호,타입 다음 아이디는 줄바꾸고 다시 입력 하면됩니다.\r\n 타입은 휴대폰, 이메일, 네이버, 페이스북, 애플 입니다.");
+                // Lines need at least three comma-separated fields, read in the order id,
+                // password, type, as the messages show. The delay is the one currently chosen on
+                // the screen. Each account gets its own tick, counted up from one reading.
+                Module_Main.ShowMessageBox("", "TXT파일형식을 지원하며 (아이디, 비밀번호, 타입은 [,]따음표 및 [TAB] 구분 아이디와 아이디는 엔터로 구분). \r\n예: 아이디,비밀번호,타입 다음 아이디는 줄바꾸고 다시 입력 하면됩니다.\r\n 타입은 휴대폰, 이메일, 네이버, 페북, 애플 입니다.");
                 List<string> loadTxtList = Module_Main.OpenFile("파일이 열려있거나 파일형식이 맞지 않습니다.\r\n■텍스트파일(.txt)일 경우 쉼표(,)로 구분합니다\r\n아이디1,비밀번호1,타입1\r\n아이디1,비밀번호1,타입2\r\n아이디1,비밀번호1,타입3\r\n", false);
                 if (loadTxtList == null || loadTxtList.Count == 0)
                 {
                     return;
                 }
 
+                long tick = DateTime.Now.Ticks;
                 foreach (var loadTxt in loadTxtList)
                 {
                     if (!loadTxt.Contains(","))
@@ -2420,9 +2423,9 @@ namespace 밴드등록기.ViewModels
                         continue;
                     }
 
-                    var workType = loadTxt.Split(',')[0];
-                    var workId = loadTxt.Split(',')[1];
-                    var workPwd = loadTxt.Split(',')[2];
+                    var workId = loadTxt.Split(',')[0];
+                    var workPwd = loadTxt.Split(',')[1];
+                    var workType = loadTxt.Split(',')[2];
 
                     // As in DataLocalImport, ids already in the list are skipped.
                     if (this.backWorkList.Count > 0)
@@ -2443,7 +2446,7 @@ namespace 밴드등록기.ViewModels
                     }
 
                     WorkAccount workAccount = new WorkAccount();
-                    workAccount.tick = DateTime.Now.Ticks.ToString();
+                    workAccount.tick = (tick++).ToString();
                     workAccount.idx = (this.backWorkList.Count + 1).ToString();
                     workAccount.workAccountId = workId;
                     workAccount.workAccountPwd = workPwd;

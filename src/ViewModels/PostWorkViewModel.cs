@@ -1399,7 +1399,7 @@ namespace 밴드등록기.ViewModels
             // because the collection is bound to the UI.
             Module_Main.fileThread = new System.Threading.Thread(() =>
             {
-                Module_Main.ShowMessageBox(string.Empty, "TXT파일형식을 지원하며 (아이디, 비밀번호, 타입은 [,]따음표 및 [TAB] 구분 아이디와 아이디는 엔터로 구분). \r\n예: 아이디,비밀번호,타입 다음 아이디는 줄바꾸고 다시 입력 하면됩니다.\r\n 타입은 휴대폰, 이메일, 네이버, 페이스북, 애플 입니다.");
+                Module_Main.ShowMessageBox(string.Empty, "TXT파일형식을 지원하며 (아이디, 비밀번호, 타입은 [,]따음표 및 [TAB] 구분 아이디와 아이디는 엔터로 구분). \r\n예: 아이디,비밀번호,타입 다음 아이디는 줄바꾸고 다시 입력 하면됩니다.\r\n 타입은 휴대폰, 이메일, 네이버, 페북, 애플 입니다.");
                 // TXT 열기
                 List<string> dataList = Module_Main.OpenFile("파일이 열려있거나 파일형식이 맞지 않습니다.\r\n■텍스트파일(.txt)일 경우 쉼표(,)로 구분합니다\r\n아이디1,비밀번호1,타입1\r\n아이디1,비밀번호1,타입2\r\n아이디1,비밀번호1,타입3\r\n");
 
@@ -1409,6 +1409,9 @@ namespace 밴드등록기.ViewModels
                 }
                 else
                 {
+                    // One reading of the clock, counted up per account, so that accounts read
+                    // within the same clock step still get their own tick.
+                    long tick = DateTime.Now.Ticks;
                     foreach (var line in dataList)
                     {
                         // Lines with no comma or fewer than three fields are skipped without a
@@ -1416,11 +1419,12 @@ namespace 밴드등록기.ViewModels
                         if (!line.Contains(",")) continue;
                         if (line.Split(',').Length < 3) continue;
 
-                        // Fields are read as type, id, password. For example, "이메일,a1,p1" gives
-                        // type "이메일", id "a1", password "p1". Fields after the third are ignored.
-                        string loginType = line.Split(',')[0];
-                        string id = line.Split(',')[1];
-                        string pwd = line.Split(',')[2];
+                        // Fields are read as id, password, type, as the messages show. For example,
+                        // "a1,p1,이메일" gives id "a1", password "p1", type "이메일". Fields after
+                        // the third are ignored.
+                        string id = line.Split(',')[0];
+                        string pwd = line.Split(',')[1];
+                        string loginType = line.Split(',')[2];
 
                         // An id already in the list is skipped silently. The comparison is an
                         // exact, case-sensitive string match.
@@ -1444,11 +1448,13 @@ namespace 밴드등록기.ViewModels
                         var WorkAccount = new WorkAccount();
                         // tick becomes the property name in workJObject, so it must be unique
                         // among saved accounts.
-                        WorkAccount.tick = DateTime.Now.Ticks.ToString();
+                        WorkAccount.tick = (tick++).ToString();
                         WorkAccount.idx = (workList.Count + 1).ToString();
                         WorkAccount.workAccountId = id;
                         WorkAccount.workAccountPwd = pwd;
                         WorkAccount.workAccountLoginType = loginType;
+                        foreach (var post in postList)
+                            WorkAccount.displayContentList.Add(post.idx + " : " + post.postTitle);
 
                         WorkAccount.workAccountLoginTypeList = loginTypeList.Clone();
                         WorkAccount.workCntList = workCntList.Clone();
@@ -1502,6 +1508,8 @@ namespace 밴드등록기.ViewModels
                 }
                 else
                 {
+                    // 가져온 계정마다 다른 tick
+                    long tick = DateTime.Now.Ticks;
                     foreach (var line in dataList)
                     {
                         if (!line.Contains(",")) continue; // ","가 포함되어있지 않을경우 예외 처리
@@ -1536,11 +1544,13 @@ namespace 밴드등록기.ViewModels
                         }
 
                         var workAccount = new WorkAccount(); //워크어카운트
-                        workAccount.tick = DateTime.Now.Ticks.ToString();
+                        workAccount.tick = (tick++).ToString();
                         workAccount.idx = (workList.Count + 1).ToString();
                         workAccount.workAccountId = id;
                         workAccount.workAccountPwd = pwd;
                         workAccount.workAccountLoginType = loginType;
+                        foreach (var post in postList)
+                            workAccount.displayContentList.Add(post.idx + " : " + post.postTitle);
 
                         workAccount.workAccountLoginTypeList = loginTypeList.Clone();
                         workAccount.workCntList = workCntList.Clone();

@@ -166,13 +166,15 @@ namespace 밴드등록기.ViewModels
             JsonController.SavePostJson();
 
             // 계정별 문서 선택 목록은 WorkReady가 읽는 "idx : 제목" 형식
+            // 저장한 문서 항목만 바꿈 (새 문서는 추가): 다른 문서를 고른 계정의 선택은 그대로
+            string entry = post.idx + " : " + post.postTitle;
+            int at = int.Parse(post.idx) - 1;
             foreach (WorkAccount work in postWorkViewModel.workList)
             {
-                work.displayContentList.Clear();
-                foreach (Post item in postWorkViewModel.postList)
-                {
-                    work.displayContentList.Add(item.idx + " : " + item.postTitle);
-                }
+                if (at < work.displayContentList.Count)
+                    work.displayContentList[at] = entry;
+                else
+                    work.displayContentList.Add(entry);
             }
 
             Module_Main.WindowClose(Module_Main._writeWindow);

@@ -13,7 +13,7 @@ namespace 밴드등록기.Windows
     public partial class Win_PostBox : System.Windows.Window
     {
         /// <summary>
-        /// Only loads the XAML layout, which holds an empty grid.
+        /// Only loads the XAML layout, the post form that binds to Win_PostBoxViewModel.
         /// </summary>
         public Win_PostBox()
         {
