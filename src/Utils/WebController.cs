@@ -36,10 +36,11 @@ namespace 밴드등록기.Utils
         }
 
         /// <summary>
-        /// "Url"의 이미지를 "File" 경로에 저장
+        /// "Url"의 이미지를 "File" 경로에 저장. 웹 주소가 아닌 Url(게시글 PC저장이 넘기는 링크 표시 줄)은 건너뜀
         /// </summary>
         public static void DownImage(Dictionary<string, string> param)
         {
+            if (!param["Url"].StartsWith("http")) return;
             using (WebClient client = new WebClient())
             {
                 client.DownloadFile(param["Url"], param["File"]);

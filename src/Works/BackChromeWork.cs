@@ -134,7 +134,8 @@ namespace 밴드등록기.Works
             if (link.StartsWith("/")) link = bandHome.TrimEnd('/') + link;
 
             Post post = new Post();
-            post.postContent = text + "\n" + string.Concat(images.Select(src => "{" + src + "}\n")) + linkPathMarker + link + "}";
+            // 링크가 없으면 표시 줄도 없음: 빈 {■LinkPath::} 줄은 게시글 PC저장이 이미지로 읽다 실패
+            post.postContent = text + "\n" + string.Concat(images.Select(src => "{" + src + "}\n")) + (link.Length == 0 ? string.Empty : linkPathMarker + link + "}");
             post.postTitle = text.Replace("\r", string.Empty).Replace("\n", " ");
             post.postImageCnt = images.Count.ToString();
             post.postLinkPath = link;

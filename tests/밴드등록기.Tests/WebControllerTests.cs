@@ -77,6 +77,11 @@ namespace 밴드등록기.Tests
 
                 await received;
                 Assert.Equal(image, File.ReadAllBytes(file));
+
+                // 게시글 PC저장이 넘기는 링크 표시 줄은 받지 않고 넘어감
+                File.Delete(file);
+                WebController.DownImage(new Dictionary<string, string> { { "Url", "■LinkPath::" + address + "band/1/post/2" }, { "File", file } });
+                Assert.False(File.Exists(file));
             }
             finally
             {
