@@ -63,7 +63,10 @@ namespace 밴드등록기.WindowController
             try
             {
                 browser.Load(url);
-                return await Task.WhenAny(loaded.Task, Task.Delay(loadTimeout)) == loaded.Task;
+                bool isLoaded = await Task.WhenAny(loaded.Task, Task.Delay(loadTimeout)) == loaded.Task;
+                // 기다리는 사이 창이 닫혔으면 남은 단계를 멈춤
+                Browser();
+                return isLoaded;
             }
             finally
             {
@@ -72,11 +75,23 @@ namespace 밴드등록기.WindowController
         }
 
         /// <summary>
-        /// 스크립트 실행 결과
+        /// 스크립트 실행 결과. 페이지가 바뀌는 중(스크립트 컨텍스트 없음)에 나는 예외는 실패한 응답으로 돌려줌
         /// </summary>
-        public Task<JavascriptResponse> EvaluateAsync(string script)
+        public async Task<JavascriptResponse> EvaluateAsync(string script)
         {
-            return Browser().EvaluateScriptAsync(script);
+            ChromiumWebBrowser browser = Browser();
+            JavascriptResponse response;
+            try
+            {
+                response = await browser.EvaluateScriptAsync(script);
+            }
+            catch (Exception ex)
+            {
+                response = new JavascriptResponse { Success = false, Message = ex.Message };
+            }
+            // 기다리는 사이 창이 닫혔으면 남은 단계를 멈춤
+            Browser();
+            return response;
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 using 밴드등록기.Models;
 using 밴드등록기.Utils;
 using 밴드등록기.ViewModels;
+using 밴드등록기.WindowController;
 
 namespace 밴드등록기.Works
 {
@@ -67,9 +68,9 @@ namespace 밴드등록기.Works
         /// <summary>
         /// 페이지 로딩, 실패하면 maxRetry번까지 다시 시도
         /// </summary>
-        private async Task<bool> LoadWithRetry(string url)
+        private async Task<bool> LoadWithRetry(GChrome chrome, string url)
         {
-            while (!await gchrome.LoadAsync(url))
+            while (!await chrome.LoadAsync(url))
             {
                 if (++retryCount >= maxRetry) return false;
             }
@@ -83,15 +84,15 @@ namespace 밴드등록기.Works
         {
             parsedUrl = string.Empty;
 
-            return RunInBrowser(async () =>
+            return RunInBrowser(async chrome =>
             {
-                if (!await Login(workAccount) || !await LoadWithRetry(bandPage + band.no) || !await gchrome.WaitForAsync(bandContent)) return false;
+                if (!await Login(chrome, workAccount) || !await LoadWithRetry(chrome, bandPage + band.no) || !await chrome.WaitForAsync(bandContent)) return false;
 
                 // 스크롤해도 게시글 수가 늘지 않으면 목록 끝
                 int count = -1;
                 while (!isCheckedEnd)
                 {
-                    string html = await gchrome.GetTextAsync("document.documentElement.outerHTML");
+                    string html = await chrome.GetTextAsync("document.documentElement.outerHTML");
                     if (html == null) return false;
 
                     HtmlDocument document = new HtmlDocument();
@@ -105,7 +106,7 @@ namespace 밴드등록기.Works
                     }
 
                     count = cards.Count;
-                    await gchrome.RunAsync("window.scrollTo(0, document.body.scrollHeight); true");
+                    await chrome.RunAsync("window.scrollTo(0, document.body.scrollHeight); true");
                     await Task.Delay(scrollWait);
                 }
 
@@ -201,23 +202,23 @@ namespace 밴드등록기.Works
             if (string.IsNullOrEmpty(post.postLinkPath))
                 return Fail(string.Empty, "게시글 주소가 없습니다.");
 
-            return RunInBrowser(async () =>
+            return RunInBrowser(async chrome =>
             {
-                if (!await Login(workAccount))
+                if (!await Login(chrome, workAccount))
                     return Fail("login Error", "로그인 실패");
-                if (!await LoadWithRetry(post.postLinkPath) || !await gchrome.WaitForAsync(postMenuButton))
+                if (!await LoadWithRetry(chrome, post.postLinkPath) || !await chrome.WaitForAsync(postMenuButton))
                     return Fail("move Error", "게시글 이동 불가");
-                if (!await gchrome.ClickAsync(postMenuButton) || !await gchrome.WaitForAsync(shareToBandMenu) || !await gchrome.ClickAsync(shareToBandMenu))
+                if (!await chrome.ClickAsync(postMenuButton) || !await chrome.WaitForAsync(shareToBandMenu) || !await chrome.ClickAsync(shareToBandMenu))
                     return Fail("share Error", "다른 밴드에 올리기 메뉴 없음");
 
                 foreach (Band band in bandList)
                 {
                     string item = string.Format(shareBandItem, band.no);
-                    if (!await gchrome.WaitForAsync(item) || !await gchrome.ClickAsync(item))
+                    if (!await chrome.WaitForAsync(item) || !await chrome.ClickAsync(item))
                         return Fail("share Error", "[ " + band.name + " ]밴드 선택 불가");
                 }
 
-                if (!await gchrome.ClickAsync(shareSubmit) || !await gchrome.WaitForScriptAsync("!document.querySelector(" + JsonConvert.SerializeObject(shareSubmit) + ")", 30))
+                if (!await chrome.ClickAsync(shareSubmit) || !await chrome.WaitForScriptAsync("!document.querySelector(" + JsonConvert.SerializeObject(shareSubmit) + ")", 30))
                     return Fail("share Error", "다른 밴드에 올리기 실패");
 
                 linkedUrl = "1";

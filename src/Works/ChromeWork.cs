@@ -69,16 +69,17 @@ namespace 밴드등록기.Works
         #region 브라우저 진행
 
         /// <summary>
-        /// 작업 창의 Dispatcher에서 steps를 진행하고 창을 띄워 끝날 때까지 대기. 중지 버튼이면 false
+        /// 작업 창의 Dispatcher에서 steps를 진행하고 창을 띄워 끝날 때까지 대기. 중지 버튼이면 false.
+        /// steps는 이 창의 GChrome만 씀: 닫힌 창의 단계는 멈추고 다음 창의 단계에 끼어들지 않음
         /// </summary>
-        protected bool RunInBrowser(Func<Task<bool>> steps)
+        protected bool RunInBrowser(Func<GChrome, Task<bool>> steps)
         {
             Win_WebBrowser window = Module_Main.webBrowserView;
-            gchrome = window.gChrome;
+            GChrome chrome = gchrome = window.gChrome;
 
             window.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
             {
-                gchrome.TaskManager = RunSteps(window, steps);
+                chrome.TaskManager = RunSteps(window, () => steps(chrome));
             }));
 
             return window.ShowDialog() == true;
@@ -103,21 +104,22 @@ namespace 밴드등록기.Works
         }
 
         /// <summary>
-        /// 계정의 로그인 타입으로 BAND 웹 로그인
+        /// 계정의 로그인 타입으로 BAND 웹 로그인. 쿠키는 모든 브라우저가 같이 쓰므로 먼저 지워 세션 없이 시작
         /// </summary>
-        protected async Task<bool> Login(WorkAccount workAccount)
+        protected async Task<bool> Login(GChrome chrome, WorkAccount workAccount)
         {
             string[] form;
             if (!loginForms.TryGetValue(workAccount.workAccountLoginType ?? string.Empty, out form)) return false;
 
-            if (!await gchrome.LoadAsync(loginPage)) return false;
-            if (!await gchrome.ClickAsync(form[0]) || !await gchrome.WaitForAsync(form[1])) return false;
-            if (!await gchrome.SetValueAsync(form[1], workAccount.workAccountId)) return false;
-            if (form[2] != null && !await gchrome.ClickAsync(form[2])) return false;
-            if (!await gchrome.WaitForAsync(form[3]) || !await gchrome.SetValueAsync(form[3], workAccount.workAccountPwd)) return false;
-            if (!await gchrome.ClickAsync(form[4])) return false;
+            CefSharp.Cef.GetGlobalCookieManager().DeleteCookies("", "");
+            if (!await chrome.LoadAsync(loginPage)) return false;
+            if (!await chrome.WaitForAsync(form[0]) || !await chrome.ClickAsync(form[0]) || !await chrome.WaitForAsync(form[1])) return false;
+            if (!await chrome.SetValueAsync(form[1], workAccount.workAccountId)) return false;
+            if (form[2] != null && !await chrome.ClickAsync(form[2])) return false;
+            if (!await chrome.WaitForAsync(form[3]) || !await chrome.SetValueAsync(form[3], workAccount.workAccountPwd)) return false;
+            if (!await chrome.ClickAsync(form[4])) return false;
 
-            return await gchrome.WaitAddressAsync(bandHome);
+            return await chrome.WaitAddressAsync(bandHome);
         }
 
         /// <summary>
@@ -128,21 +130,21 @@ namespace 밴드등록기.Works
             linkedUrl = string.Empty;
             errorMsg = string.Empty;
 
-            return RunInBrowser(async () =>
+            return RunInBrowser(async chrome =>
             {
-                if (!await Login(workAccount))
+                if (!await Login(chrome, workAccount))
                     return Fail("login Error", "로그인 실패");
-                if (!await gchrome.LoadAsync(bandPage + workAccount.workAccountBand.no) || !await gchrome.WaitForAsync(bandContent))
+                if (!await chrome.LoadAsync(bandPage + workAccount.workAccountBand.no) || !await chrome.WaitForAsync(bandContent))
                     return Fail("move Error", "밴드 이동 불가");
-                if (!await gchrome.ClickAsync(writeButton) || !await gchrome.WaitForAsync(editor))
+                if (!await chrome.ClickAsync(writeButton) || !await chrome.WaitForAsync(editor))
                     return Fail("writer Error", "글쓰기 불가");
-                if (!await gchrome.RunAsync(InsertTextScript(text)))
+                if (!await chrome.RunAsync(InsertTextScript(text)))
                     return Fail("text Error", "본문 입력 실패");
-                if (files.Count > 0 && !await AttachFiles(files))
+                if (files.Count > 0 && !await AttachFiles(chrome, files))
                     return Fail("image Error", "이미지 첨부 실패");
-                if (isNotComment && !await gchrome.ClickAsync(commentOffSwitch))
+                if (isNotComment && !await chrome.ClickAsync(commentOffSwitch))
                     return Fail("comment Error", "댓글 허용 해제 실패");
-                if (!await gchrome.ClickAsync(submitButton) || !await gchrome.WaitForScriptAsync("!document.querySelector(" + JsonConvert.SerializeObject(editor) + ")", 30))
+                if (!await chrome.ClickAsync(submitButton) || !await chrome.WaitForScriptAsync("!document.querySelector(" + JsonConvert.SerializeObject(editor) + ")", 30))
                     return Fail("submit Error", "게시 실패");
 
                 linkedUrl = "1";
@@ -167,7 +169,7 @@ namespace 밴드등록기.Works
         /// <summary>
         /// 파일들을 글쓰기 창의 이미지 입력칸에 넣고 업로드가 끝날 때까지 대기
         /// </summary>
-        private async Task<bool> AttachFiles(List<string> files)
+        private async Task<bool> AttachFiles(GChrome chrome, List<string> files)
         {
             var data = files.Select(file => new
             {
@@ -182,8 +184,8 @@ namespace 밴드등록기.Works
                 + " input.files = dt.files; input.dispatchEvent(new Event('change', { bubbles: true })); return true; })"
                 + "(document.querySelector(" + JsonConvert.SerializeObject(imageFileInput) + "), " + JsonConvert.SerializeObject(data) + ")";
 
-            if (!await gchrome.RunAsync(script)) return false;
-            return await gchrome.WaitForScriptAsync("document.querySelectorAll(" + JsonConvert.SerializeObject(uploadedImage) + ").length >= " + files.Count, 60);
+            if (!await chrome.RunAsync(script)) return false;
+            return await chrome.WaitForScriptAsync("document.querySelectorAll(" + JsonConvert.SerializeObject(uploadedImage) + ").length >= " + files.Count, 60);
         }
 
         #endregion
@@ -225,11 +227,11 @@ namespace 밴드등록기.Works
         {
             certAccount = workAccount;
 
-            workAccount.isCert = RunInBrowser(async () =>
+            workAccount.isCert = RunInBrowser(async chrome =>
             {
-                if (!await Login(workAccount)) return false;
+                if (!await Login(chrome, workAccount)) return false;
 
-                List<CefSharp.Cookie> cookies = await gchrome.GetCookiesAsync();
+                List<CefSharp.Cookie> cookies = await chrome.GetCookiesAsync();
                 workAccount.cookies = new CookieContainer();
                 foreach (CefSharp.Cookie cookie in cookies)
                 {
