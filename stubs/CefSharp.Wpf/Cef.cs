@@ -62,7 +62,6 @@ namespace CefSharp
     public interface IFrame
     {
         bool IsMain { get; }
-        string Url { get; }
     }
 
     public class FrameLoadEndEventArgs : EventArgs
@@ -70,11 +69,9 @@ namespace CefSharp
         public FrameLoadEndEventArgs(IFrame frame)
         {
             Frame = frame;
-            Url = frame.Url;
         }
 
         public IFrame Frame { get; private set; }
-        public string Url { get; private set; }
     }
 
     public class JavascriptResponse

@@ -17,7 +17,7 @@ namespace CefSharp.Wpf
         public void Load(string url)
         {
             Address = url;
-            Task.Run(() => FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(new Frame(url))));
+            Task.Run(() => FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(new Frame())));
         }
 
         public Task<JavascriptResponse> EvaluateScriptAsync(string script, TimeSpan? timeout = null)
@@ -31,9 +31,7 @@ namespace CefSharp.Wpf
 
         private class Frame : IFrame
         {
-            public Frame(string url) { Url = url; }
             public bool IsMain { get { return true; } }
-            public string Url { get; private set; }
         }
     }
 }
