@@ -1258,16 +1258,16 @@ namespace 밴드등록기.ViewModels
                     }
                 }
 
-                // selectBand has the form "N : name" with N counted from 1, as built in
-                // GetAccountBand. For example, "3 : name" parses to 3 and reads index 2 of the
-                // account's band list.
-                Band workBand = backWorkAccount.workAccountBandList[int.Parse(this.selectBand.strSplit(" : ")[0]) - 1];
-
                 if (backWorkAccount == null)
                 {
                     Module_Main.ShowMessageBox("", "선택한 계정를 확인할 수 없으므로 밴드 게시글 조회를 실패하였습니다.");
                     return;
                 }
+
+                // selectBand has the form "N : name" with N counted from 1, as built in
+                // GetAccountBand. For example, "3 : name" parses to 3 and reads index 2 of the
+                // account's band list.
+                Band workBand = backWorkAccount.workAccountBandList[int.Parse(this.selectBand.strSplit(" : ")[0]) - 1];
 
                 // The current post list is cleared on the calling thread before the fetch thread
                 // starts.
@@ -1573,10 +1573,11 @@ namespace 밴드등록기.ViewModels
                     }
                     else
                     {
-                        // The bound collections and properties are changed on the UI thread. Bands
-                        // are appended to whatever the account already holds.
+                        // The bound collections and properties are changed on the UI thread. The
+                        // account's band list is replaced by the bands read now.
                         DispatcherService.Invoke((Action)(() =>
                         {
+                            workAccount.workAccountBandList.Clear();
                             foreach (var item in bandList)
                             {
                                 workAccount.workAccountBandList.Add(item);

@@ -2223,7 +2223,7 @@ namespace 밴드등록기.ViewModels
                     WorkLogModify("[ " + workAccount.workAccountId + " ]계정 밴드 목록 조회 중");
 
                     // null means the list could not be read, and isCert is cleared. Otherwise the
-                    // bands are added to the account's list.
+                    // account's band list is replaced by the bands read now.
                     var getList = chromeWorker.SetBandList();
 
                     if (getList == null)
@@ -2237,6 +2237,7 @@ namespace 밴드등록기.ViewModels
                         // changed on the UI thread.
                         DispatcherService.Invoke(() =>
                         {
+                            workAccount.workAccountBandList.Clear();
                             foreach (var ba in getList)
                             {
                                 workAccount.workAccountBandList.Add(ba);
