@@ -100,8 +100,8 @@ namespace 밴드등록기.ViewModels
 
         #endregion
 
-        // 예약 시간 입력 검증 여부
-        public bool isReserveCheckOk = false;
+        // 예약 시간 입력 검증 여부 (처음 보이는 현재 시, 분은 올바른 값)
+        public bool isReserveCheckOk = true;
 
         // 작업 로그 텍스트 깜빡임 여부
         private bool isWorkLogTextStatus = false;
@@ -215,6 +215,7 @@ namespace 밴드등록기.ViewModels
             {
                 Module_Main.reverseThread.Abort();
             }
+            resverseWork = false;
 
             if (Module_Main.workThread != null && Module_Main.workThread.IsAlive)
             {
@@ -231,6 +232,7 @@ namespace 밴드등록기.ViewModels
             reserveHour = DateTime.Now.ToString("HH");
             reserveMiniute = DateTime.Now.ToString("mm");
             selectReserveDate = DateTime.Now.ToString("yyyy-MM-dd");
+            isReserveCheckOk = true;
 
             postWaitStateNum = "0";
             postFailedStateNum = "0";
@@ -1237,8 +1239,8 @@ namespace 밴드등록기.ViewModels
                 {
                     reserveHour = DateTime.Now.ToString("HH");
                     // isReserveCheckOk is shared with ReserveMinuteLostFocus, so it holds the
-                    // result of whichever field lost focus last. It starts false, so the reserve
-                    // button does nothing until one field has passed this check.
+                    // result of whichever field lost focus last. It starts true, because the
+                    // fields start at the current hour and minute.
                     isReserveCheckOk = false;
                     return;
                 }
@@ -1982,10 +1984,10 @@ namespace 밴드등록기.ViewModels
 
                     try
                     {
-                        // Returns without a message while the last hour or minute check has not
-                        // passed.
+                        // Returns while the last hour or minute check has not passed.
                         if (!isReserveCheckOk)
                         {
+                            Module_Main.ShowMessageBox(string.Empty, "예약 작업 날짜 및 시간을 재설정해주세요.");
                             return;
                         }
 
