@@ -30,6 +30,9 @@ namespace 밴드등록기.ViewModels
     {
         private MainWindowViewModel mainWindowViewModel;
 
+        // AddLog 동시 추가 잠금
+        private readonly object logLock = new object();
+
         public string Name { get { return "BackPostWorkViewModel"; } }
 
         public Works.BackChromeWork backChromeWorker = null;
@@ -1427,7 +1430,7 @@ namespace 밴드등록기.ViewModels
         /// <param name="Text"></param>
         public void AddLog(string Text)
         {
-            lock (this.workResultText)
+            lock (this.logLock)
             {
                 // Each entry is prefixed with a 24-hour "yyyy.MM.dd HH:mm:ss" timestamp and ends
                 // with a newline, so the log only grows until the view model is logged out.

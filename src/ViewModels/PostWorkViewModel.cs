@@ -106,6 +106,9 @@ namespace 밴드등록기.ViewModels
         // 작업 로그 텍스트 깜빡임 여부
         private bool isWorkLogTextStatus = false;
 
+        // AddLog 동시 추가 잠금
+        private readonly object logLock = new object();
+
         #region  명령/커맨드 변수
 
         #region 버튼 관련 명령
@@ -1685,7 +1688,7 @@ namespace 밴드등록기.ViewModels
         {
             // Each entry is prefixed with a "yyyy.MM.dd HH:mm:ss" time and ends with CRLF. The log
             // only grows until logout clears it.
-            lock (this.workResultText)
+            lock (this.logLock)
                 this.workResultText += "[ " + System.DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss") + " ] " + Text + "\r\n";
         }
 
