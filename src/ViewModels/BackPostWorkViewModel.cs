@@ -1952,7 +1952,7 @@ namespace 밴드등록기.ViewModels
                     // The output folder goes on the desktop and is named with a timestamp and the
                     // post count, so each save uses a new folder unless the name repeats within
                     // the same second.
-                    string saveFileName = "[ B사등록기_백업탭_" + DateTime.Now.ToString("yyyyMMddhhmmss") + " ] 밴드게시글_" + savePostList.Count.ToString() + "개";
+                    string saveFileName = "[ B사등록기_백업탭_" + DateTime.Now.ToString("yyyyMMddHHmmss") + " ] 밴드게시글_" + savePostList.Count.ToString() + "개";
                     string saveFullPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\" + saveFileName;
                     DirectoryInfo originalDirectory = new DirectoryInfo(saveFullPath);
                     if (!originalDirectory.Exists) originalDirectory.Create();
@@ -2057,7 +2057,7 @@ namespace 밴드등록기.ViewModels
                 // The accounts are copied at the start of the save thread. Later edits to the list
                 // do not affect the file being written.
                 List<WorkAccount> workAccountList = this.backWorkList.ToList().Clone<List<WorkAccount>>();
-                string saveFileName = "[ B사등록기_백업탭_" + DateTime.Now.ToString("yyyyMMddhhmm") + " ] 로컬데이터_" + workAccountList.Count.ToString() + "개";
+                string saveFileName = "[ B사등록기_백업탭_" + DateTime.Now.ToString("yyyyMMddHHmm") + " ] 로컬데이터_" + workAccountList.Count.ToString() + "개";
                 Save(workAccountList, saveFileName);
                 AddLog("작업 데이터 저장 완료하였습니다.");
             });
@@ -2209,7 +2209,7 @@ namespace 밴드등록기.ViewModels
             {
                 // The name has minute precision and the file is opened with AppendText, so two
                 // saves in the same minute add to one file.
-                string saveFileName = "[ B사등록기_백업탭_" + DateTime.Now.ToString("yyyyMMddhhmm") + " ] 로그내역.txt"; // File Name with extension  
+                string saveFileName = "[ B사등록기_백업탭_" + DateTime.Now.ToString("yyyyMMddHHmm") + " ] 로그내역.txt"; // File Name with extension  
                 string savePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), saveFileName);
 
                 StreamWriter saveFile = File.AppendText(savePath);

@@ -1608,7 +1608,7 @@ namespace 밴드등록기.ViewModels
                 var excelList = workList.ToList().Clone(); // 데이터 정보 깊은 복사로 저장함
                 // The account count is part of the name. For 3 accounts it ends "] 로컬데이터_3개", and
                 // Save appends ".csv".
-                string fileName = "[ B사등록기_작성등록탭_" + DateTime.Now.ToString("yyyyMMddhhmm") + " ] 로컬데이터_" + excelList.Count.ToString() + "개";
+                string fileName = "[ B사등록기_작성등록탭_" + DateTime.Now.ToString("yyyyMMddHHmm") + " ] 로컬데이터_" + excelList.Count.ToString() + "개";
                 Save(excelList, fileName);
                 AddLog("작업 데이터 저장 완료하였습니다.");
             });
@@ -1751,7 +1751,7 @@ namespace 밴드등록기.ViewModels
             try
             {
                 // 0. 기본 정보 세팅
-                string fileName = "[ B사등록기_작성등록탭_" + DateTime.Now.ToString("yyyyMMddhhmm") + " ] 로그내역.txt";
+                string fileName = "[ B사등록기_작성등록탭_" + DateTime.Now.ToString("yyyyMMddHHmm") + " ] 로그내역.txt";
                 string log_Path = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory), fileName);
                 System.IO.StreamWriter logfile = System.IO.File.AppendText(log_Path);
 
