@@ -19,14 +19,18 @@ namespace 밴드등록기
                 Microsoft.Win32.RegistryKey oRKey = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("이메일발송기");
                 // An empty "URL Protocol" value is what marks the key as a protocol handler.
                 oRKey.SetValue("URL Protocol", ""); // write
+                oRKey.Close();
 
                 oRKey = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("이메일발송기\\shell");
+                oRKey.Close();
                 oRKey = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("이메일발송기\\shell\\open");
+                oRKey.Close();
                 oRKey = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("이메일발송기\\shell\\open\\command");
                 String location = System.Reflection.Assembly.GetExecutingAssembly().Location;
                 // Quoting the path keeps spaces in it intact. The shell replaces %1 with the link
                 // that was opened.
                 oRKey.SetValue("", "\"" + location + "\" \"%1\"");
+                oRKey.Close();
                 Microsoft.Win32.Registry.ClassesRoot.Close();
 
             }
@@ -50,14 +54,17 @@ namespace 밴드등록기
 
             try
             {
-                Value = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(KeyString).GetValue(KeyName);
-
-                // A missing value is created with the default so later reads find it. A null
-                // DefaultValue makes SetValue throw, which falls into the catch below.
-                if (Value == null)
+                using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(KeyString))
                 {
-                    Microsoft.Win32.Registry.CurrentUser.CreateSubKey(KeyString).SetValue(KeyName, DefaultValue);
-                    Value = DefaultValue;
+                    Value = key.GetValue(KeyName);
+
+                    // A missing value is created with the default so later reads find it. A null
+                    // DefaultValue makes SetValue throw, which falls into the catch below.
+                    if (Value == null)
+                    {
+                        key.SetValue(KeyName, DefaultValue);
+                        Value = DefaultValue;
+                    }
                 }
                 Microsoft.Win32.Registry.CurrentUser.Close();
             }
@@ -85,7 +92,8 @@ namespace 밴드등록기
             {
                 // Creates the subkey if absent. Any failure is reported only through the false
                 // result.
-                Microsoft.Win32.Registry.CurrentUser.CreateSubKey(KeyString).SetValue(KeyName, KeyValue);
+                using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(KeyString))
+                    key.SetValue(KeyName, KeyValue);
 
                 Microsoft.Win32.Registry.CurrentUser.Close();
                 return true;
@@ -109,7 +117,8 @@ namespace 밴드등록기
                 // Returns false when the subkey is missing, because OpenSubKey then yields null.
                 // It also returns false when the value is missing, because DeleteValue then
                 // throws.
-                Microsoft.Win32.Registry.CurrentUser.OpenSubKey(KeyString, true).DeleteValue(KeyName);
+                using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(KeyString, true))
+                    key.DeleteValue(KeyName);
                 Microsoft.Win32.Registry.CurrentUser.Close();
 
                 return true;
