@@ -62,6 +62,8 @@ namespace Tools
         {
             using (StreamReader streamReader = new StreamReader(FilePath))
             {
+                // 바이트 순서 표시는 처음 읽을 때 확인됨
+                streamReader.Peek();
                 return streamReader.CurrentEncoding;
             }
         }

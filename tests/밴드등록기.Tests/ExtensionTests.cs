@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using 밴드등록기.Models;
 using Xunit;
 
@@ -39,6 +41,21 @@ namespace 밴드등록기.Tests
 
             list.Move("x", 0);
             Assert.Equal(new[] { "d", "b", "a", "c" }, list);
+        }
+
+        [Fact]
+        public void CurrentEncodingFollowsTheByteOrderMark()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "아이디,비밀번호,이메일", Encoding.Unicode);
+                Assert.Equal(Encoding.Unicode, Tools.ContorlsEvent.GetCurrentEncoding(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]
