@@ -46,7 +46,7 @@ namespace Tools
             Item.IsExpanded = false;
             foreach (object i in Item.Items)
             {
-                var tvi = tv.ItemContainerGenerator.ContainerFromItem(i);
+                var tvi = Item.ItemContainerGenerator.ContainerFromItem(i);
                 if (null != tvi)
                 {
                     ((TreeViewItem)tvi).IsExpanded = false;
