@@ -20,8 +20,8 @@ namespace 밴드등록기
         {
             if (e.LeftButton == MouseButtonState.Pressed)
             {
-                ContorlsEvent.ReleaseCapture();
-                ContorlsEvent.SendMessage(new WindowInteropHelper(this).Handle, 0xA1, 0x2, 0);
+                ControlsEvent.ReleaseCapture();
+                ControlsEvent.SendMessage(new WindowInteropHelper(this).Handle, ControlsEvent.WM_NCLBUTTONDOWN, ControlsEvent.HT_CAPTION, 0);
             }
         }
 

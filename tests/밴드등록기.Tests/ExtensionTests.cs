@@ -50,7 +50,7 @@ namespace 밴드등록기.Tests
             try
             {
                 File.WriteAllText(file, "아이디,비밀번호,이메일", Encoding.Unicode);
-                Assert.Equal(Encoding.Unicode, Tools.ContorlsEvent.GetCurrentEncoding(file));
+                Assert.Equal(Encoding.Unicode, Tools.ControlsEvent.GetCurrentEncoding(file));
             }
             finally
             {

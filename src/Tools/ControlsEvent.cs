@@ -8,7 +8,7 @@ using System.Windows.Media.Imaging;
 
 namespace Tools
 {
-    public class ContorlsEvent
+    public class ControlsEvent
     {
         public const int WM_NCLBUTTONDOWN = 0xA1;
         public const int HT_CAPTION = 0x2;
