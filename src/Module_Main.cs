@@ -165,13 +165,13 @@ namespace 밴드등록기
         public static Thread workThread;
         public static Thread backWorkThread;
         public static Thread saveThread;
-        public static Thread reverseThread;
+        public static Thread reserveThread;
         public static Thread stateControlThread;
         public static bool IsReserveWorking()
         {
-            if (reverseThread != null)
+            if (reserveThread != null)
             {
-                if (reverseThread.IsAlive)
+                if (reserveThread.IsAlive)
                 {
                     ShowMessageBox("", "예약 작업 대기 중 입니다.");
                     return true;

@@ -62,12 +62,12 @@ namespace 밴드등록기.ViewModels
         // 로그영역 예약문구
         private string _selectReserveDate = DateTime.Now.ToString("yyyy-MM-dd");
         private string _reserveHour = DateTime.Now.ToString("HH");
-        private string _reverseBdBackgroundPress = "#53C14B";
-        private string _reverseBdBackgroundOver = "#41AF39";
-        private string _reverseTbText = "예약";
-        private string _reverseBdBackground = "#469656";
-        private bool _resverseWork = false;
-        private string _reserveMiniute = DateTime.Now.ToString("mm");
+        private string _reserveBdBackgroundPress = "#53C14B";
+        private string _reserveBdBackgroundOver = "#41AF39";
+        private string _reserveTbText = "예약";
+        private string _reserveBdBackground = "#469656";
+        private bool _reserveWork = false;
+        private string _reserveMinute = DateTime.Now.ToString("mm");
 
         // 작업계정 인풋 정보
         private string _accountId = string.Empty;
@@ -214,11 +214,11 @@ namespace 밴드등록기.ViewModels
         {
             // The threads are aborted before the fields below are reset. A running reservation or
             // work thread would otherwise keep writing to the counters and log being cleared here.
-            if (Module_Main.reverseThread != null && Module_Main.reverseThread.IsAlive)
+            if (Module_Main.reserveThread != null && Module_Main.reserveThread.IsAlive)
             {
-                Module_Main.reverseThread.Abort();
+                Module_Main.reserveThread.Abort();
             }
-            resverseWork = false;
+            reserveWork = false;
 
             if (Module_Main.workThread != null && Module_Main.workThread.IsAlive)
             {
@@ -233,7 +233,7 @@ namespace 밴드등록기.ViewModels
             workCnt = 5.ToString();
 
             reserveHour = DateTime.Now.ToString("HH");
-            reserveMiniute = DateTime.Now.ToString("mm");
+            reserveMinute = DateTime.Now.ToString("mm");
             selectReserveDate = DateTime.Now.ToString("yyyy-MM-dd");
             isReserveCheckOk = true;
 
@@ -529,60 +529,60 @@ namespace 밴드등록기.ViewModels
                 OnPropertyChanged("reserveHour");
             }
         }
-        public string reverseBdBackgroundPress
+        public string reserveBdBackgroundPress
         {
-            get { return _reverseBdBackgroundPress; }
-            set { _reverseBdBackgroundPress = value; OnPropertyChanged("reverseBdBackgroundPress"); }
+            get { return _reserveBdBackgroundPress; }
+            set { _reserveBdBackgroundPress = value; OnPropertyChanged("reserveBdBackgroundPress"); }
         }
-        public string reverseBdBackgroundOver
+        public string reserveBdBackgroundOver
         {
-            get { return _reverseBdBackgroundOver; }
-            set { _reverseBdBackgroundOver = value; OnPropertyChanged("reverseBdBackgroundOver"); }
+            get { return _reserveBdBackgroundOver; }
+            set { _reserveBdBackgroundOver = value; OnPropertyChanged("reserveBdBackgroundOver"); }
         }
-        public string reverseTbText
+        public string reserveTbText
         {
-            get { return _reverseTbText; }
-            set { _reverseTbText = value; OnPropertyChanged("reverseTbText"); }
+            get { return _reserveTbText; }
+            set { _reserveTbText = value; OnPropertyChanged("reserveTbText"); }
         }
-        public string reverseBdBackground
+        public string reserveBdBackground
         {
-            get { return _reverseBdBackground; }
-            set { _reverseBdBackground = value; OnPropertyChanged("reverseBdBackground"); }
+            get { return _reserveBdBackground; }
+            set { _reserveBdBackground = value; OnPropertyChanged("reserveBdBackground"); }
         }
         /// <summary>
         /// The reserve button's colours and caption follow this flag: "정지" while a reservation is
         /// pending, "예약" otherwise.
         /// </summary>
-        public bool resverseWork
+        public bool reserveWork
         {
-            get { return _resverseWork; }
+            get { return _reserveWork; }
             set
             {
-                _resverseWork = value;
+                _reserveWork = value;
 
-                if (_resverseWork)
+                if (_reserveWork)
                 {
-                    reverseBdBackgroundOver = "#FF60647A";
-                    reverseBdBackgroundPress = "#FF717174";
-                    reverseBdBackground = "#424355";
-                    reverseTbText = "정지";
+                    reserveBdBackgroundOver = "#FF60647A";
+                    reserveBdBackgroundPress = "#FF717174";
+                    reserveBdBackground = "#424355";
+                    reserveTbText = "정지";
                 }
                 else
                 {
-                    reverseBdBackgroundOver = "#41AF39";
-                    reverseBdBackgroundPress = "#53C14B";
-                    reverseBdBackground = "#469656";
-                    reverseTbText = "예약";
+                    reserveBdBackgroundOver = "#41AF39";
+                    reserveBdBackgroundPress = "#53C14B";
+                    reserveBdBackground = "#469656";
+                    reserveTbText = "예약";
                 }
             }
         }
-        public string reserveMiniute
+        public string reserveMinute
         {
-            get { return _reserveMiniute; }
+            get { return _reserveMinute; }
             set
             {
-                _reserveMiniute = value;
-                OnPropertyChanged("reserveMiniute");
+                _reserveMinute = value;
+                OnPropertyChanged("reserveMinute");
             }
         }
 
@@ -1294,15 +1294,15 @@ namespace 밴드등록기.ViewModels
         {
             try
             {
-                if (reserveMiniute.Equals(string.Empty)) // 값이 비어있을시 디폴트값 지정
+                if (reserveMinute.Equals(string.Empty)) // 값이 비어있을시 디폴트값 지정
                 {
-                    reserveMiniute = DateTime.Now.ToString("mm");
+                    reserveMinute = DateTime.Now.ToString("mm");
                     isReserveCheckOk = false;
                     return;
                 }
 
                 // Same rules as the hour field, with a valid range of 0–59.
-                int intResult = int.Parse(reserveMiniute);
+                int intResult = int.Parse(reserveMinute);
 
                 if (intResult > 59)
                 {
@@ -1310,7 +1310,7 @@ namespace 밴드등록기.ViewModels
                     {
                         Module_Main.ShowMessageBox(string.Empty, "예약 분은 59분 이내로만 입력 가능합니다.");
                     });
-                    reserveMiniute = DateTime.Now.ToString("mm");
+                    reserveMinute = DateTime.Now.ToString("mm");
                     isReserveCheckOk = false;
                     return;
                 }
@@ -1321,7 +1321,7 @@ namespace 밴드등록기.ViewModels
                     {
                         Module_Main.ShowMessageBox(string.Empty, "예약 분은 00분 이후로만 입력 가능합니다.");
                     });
-                    reserveMiniute = DateTime.Now.ToString("mm");
+                    reserveMinute = DateTime.Now.ToString("mm");
                     isReserveCheckOk = false;
                     return;
                 }
@@ -1334,7 +1334,7 @@ namespace 밴드등록기.ViewModels
                 {
                     Module_Main.ShowMessageBox(string.Empty, "예약 분은 숫자만 입력 가능합니다.");
                 });
-                reserveMiniute = DateTime.Now.ToString("mm");
+                reserveMinute = DateTime.Now.ToString("mm");
                 isReserveCheckOk = false;
             }
         }
@@ -1856,24 +1856,24 @@ namespace 밴드등록기.ViewModels
 
             // Pressing start while a reservation is pending cancels it and goes on to start at
             // once. Pressing reserve again only cancels and returns.
-            if (!isReserve && Module_Main.reverseThread != null && Module_Main.reverseThread.IsAlive) //예약 작업이 진행중일경우
+            if (!isReserve && Module_Main.reserveThread != null && Module_Main.reserveThread.IsAlive) //예약 작업이 진행중일경우
             {
                 Module_Main.ShowQuestionBox(string.Empty, "예약 작업 대기 중입니다. 예약 작업 취소 후 작업 진행하시겠습니까?");
                 if (!Module_Main.IsYesNo) return;
 
                 WorkLogModify(string.Empty);
                 AddLog("예약 작업 취소되었습니다.");
-                Module_Main.reverseThread.Abort();
-                resverseWork = false;
+                Module_Main.reserveThread.Abort();
+                reserveWork = false;
             }
-            else if (isReserve && Module_Main.reverseThread != null && Module_Main.reverseThread.IsAlive) //예약걸린상태에서 다시 예약버튼 눌렀을경우
+            else if (isReserve && Module_Main.reserveThread != null && Module_Main.reserveThread.IsAlive) //예약걸린상태에서 다시 예약버튼 눌렀을경우
             {
                 Module_Main.ShowQuestionBox(string.Empty, "예약 작업을 취소하시겠습니까 ?");
                 if (!Module_Main.IsYesNo) return; //클릭 종료
 
                 AddLog("예약 작업 취소되었습니다.");
-                Module_Main.reverseThread.Abort();
-                resverseWork = false;
+                Module_Main.reserveThread.Abort();
+                reserveWork = false;
 
                 return;
             }
@@ -1996,28 +1996,28 @@ namespace 밴드등록기.ViewModels
 
                         // The date string uses "yyyy-MM-dd" and the time is built as "HH:mm". A
                         // parse failure goes to the inner catch.
-                        DateTime reverseDate = DateTime.Parse(selectReserveDate + " " + reserveHour + ":" + reserveMiniute);
+                        DateTime reserveDate = DateTime.Parse(selectReserveDate + " " + reserveHour + ":" + reserveMinute);
                         string nowDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 
                         // Now is cut to the minute before comparing, so a time in the current
                         // minute is accepted. Only an earlier minute is refused.
-                        if (System.DateTime.Compare(DateTime.Parse(nowDate), reverseDate) > 0)
+                        if (System.DateTime.Compare(DateTime.Parse(nowDate), reserveDate) > 0)
                         {
                             Module_Main.ShowMessageBox(string.Empty, "예약 작업시간은 현재 시간 보다 후로 지정해주세요.");
                             return;
                         }
 
-                        resverseWork = true;
-                        WorkLogModify("[ " + reverseDate.ToString("yyyy-MM-dd HH:mm") + " ] 예약 작업 대기중");
-                        AddLog("[ " + reverseDate.ToString("yyyy-MM-dd HH:mm") + " ] 예약 작업 대기 중");
+                        reserveWork = true;
+                        WorkLogModify("[ " + reserveDate.ToString("yyyy-MM-dd HH:mm") + " ] 예약 작업 대기중");
+                        AddLog("[ " + reserveDate.ToString("yyyy-MM-dd HH:mm") + " ] 예약 작업 대기 중");
 
-                        Module_Main.reverseThread = new System.Threading.Thread(() =>
+                        Module_Main.reserveThread = new System.Threading.Thread(() =>
                         {
                             // Polls every 5 s and starts once the clock is strictly past the set
                             // time. Work can therefore begin up to about 5 s late.
                             while (true)
                             {
-                                if (DateTime.Now.CompareTo((DateTime)reverseDate) > 0)
+                                if (DateTime.Now.CompareTo(reserveDate) > 0)
                                 {
                                     break;
                                 }
@@ -2025,14 +2025,14 @@ namespace 밴드등록기.ViewModels
                                 System.Threading.Thread.Sleep(5000);
                             }
 
-                            // 예약일시가 지나갈 경우 ReverseWork를 false로 해서 버튼 상태 변경
-                            resverseWork = false;
+                            // 예약일시가 지나갈 경우 reserveWork를 false로 해서 버튼 상태 변경
+                            reserveWork = false;
 
                             // 예약 문구 설정 후 진행
                             WorkStart();
                         });
-                        Module_Main.reverseThread.IsBackground = true;
-                        Module_Main.reverseThread.Start();
+                        Module_Main.reserveThread.IsBackground = true;
+                        Module_Main.reserveThread.Start();
                     }
                     catch
                     {
