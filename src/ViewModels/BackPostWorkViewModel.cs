@@ -758,14 +758,14 @@ namespace 밴드등록기.ViewModels
                     workAccount.tick = work.Key.ToString();
                     workAccount.idx = (this.backWorkList.Count + 1).ToString();
 
-                    workAccount.workAccountLoginTypeList = this.loginTypeList.Clone<ObservableCollection<string>>();
+                    workAccount.workAccountLoginTypeList = this.loginTypeList.Clone();
                     // A missing field throws, and the catch shows a message. Accounts read before
                     // that point stay in the new list.
                     workAccount.workAccountLoginType = JsonController.backWorkJObject[work.Key]["workAccountLoginType"].ToString();
                     workAccount.workAccountId = JsonController.backWorkJObject[work.Key]["workAccountId"].ToString();
                     workAccount.workAccountPwd = JsonController.backWorkJObject[work.Key]["workAccountPwd"].ToString();
 
-                    workAccount.workDelayList = this.workDelayList.Clone<ObservableCollection<string>>();
+                    workAccount.workDelayList = this.workDelayList.Clone();
                     workAccount.workDelay = JsonController.backWorkJObject[work.Key]["workDelay"].ToString();
 
                     this.backWorkList.Add(workAccount);
@@ -861,17 +861,17 @@ namespace 밴드등록기.ViewModels
                         // as it is. Otherwise the list is replaced by one post per file.
                         if (Directory.GetFiles(folderDialog.SelectedPath).Length < 1)
                         {
-                            DispatcherService.Invoke((Action)(() =>
+                            DispatcherService.Invoke(() =>
                             {
                                 Module_Main.ShowMessageBox("", "선택한 폴더내에 파일이 없습니다.");
-                            }));
+                            });
                         }
                         else
                         {
-                            DispatcherService.Invoke((Action)(() =>
+                            DispatcherService.Invoke(() =>
                             {
                                 postList.Clear();
-                            }));
+                            });
                             foreach (string file in Directory.GetFiles(folderDialog.SelectedPath))
                             {
                                 Post parsePost = new Post();
@@ -897,10 +897,10 @@ namespace 밴드등록기.ViewModels
                                     parsePost.postLinkPath = parsePost.postContent.strSplit("{■LinkPath::")[1].Split('}')[0].Trim();
                                 }
 
-                                DispatcherService.Invoke((Action)(() =>
+                                DispatcherService.Invoke(() =>
                                 {
                                     postList.Add(parsePost);
-                                }));
+                                });
                             }
                         }
                     }
@@ -912,10 +912,10 @@ namespace 밴드등록기.ViewModels
         {
             if (this.selectAccount.Equals(string.Empty))
             {
-                DispatcherService.Invoke((Action)(() =>
+                DispatcherService.Invoke(() =>
                 {
                     Module_Main.ShowMessageBox("", "선택된 계정이 없습니다.");
-                }));
+                });
             }
         }
 
@@ -923,10 +923,10 @@ namespace 밴드등록기.ViewModels
         {
             if (this.importAccountList.Count == 0)
             {
-                DispatcherService.Invoke((Action)(() =>
+                DispatcherService.Invoke(() =>
                 {
                     Module_Main.ShowMessageBox("", "검증된 계정이 없습니다.");
-                }));
+                });
             }
         }
 
@@ -940,24 +940,24 @@ namespace 밴드등록기.ViewModels
 
             if (this.backWorkList.Count == 0)
             {
-                DispatcherService.Invoke((Action)(() =>
+                DispatcherService.Invoke(() =>
                 {
                     Module_Main.ShowMessageBox("", "작업할 계정을 추가해주세요.");
-                }));
+                });
                 return;
             }
 
             // This snapshot is used only for validation and counts. The work thread reads
             // isChecked again from the live backWorkList, so the two can differ if a check mark
             // changes after start.
-            IEnumerable<WorkAccount> workCheckList = backWorkList.Where(work => work.isChecked == true).Clone<IEnumerable<WorkAccount>>();
+            IEnumerable<WorkAccount> workCheckList = backWorkList.Where(work => work.isChecked == true).Clone();
 
             if (workCheckList.Count() == 0)
             {
-                DispatcherService.Invoke((Action)(() =>
+                DispatcherService.Invoke(() =>
                 {
                     Module_Main.ShowMessageBox("", "작업할 계정을 선택하십시오.");
-                }));
+                });
                 return;
             }
 
@@ -978,31 +978,31 @@ namespace 밴드등록기.ViewModels
 
                 if (!isBandChecked)
                 {
-                    DispatcherService.Invoke((Action)(() =>
+                    DispatcherService.Invoke(() =>
                     {
                         Module_Main.ShowMessageBox("", "작업할 밴드를 선택해주세요.");
-                    }));
+                    });
                     return;
                 }
             }
 
             if (this.postList.Count == 0)
             {
-                DispatcherService.Invoke((Action)(() =>
+                DispatcherService.Invoke(() =>
                 {
                     Module_Main.ShowMessageBox("", "백업할 게시글을 추가해주세요.");
-                }));
+                });
                 return;
             }
 
-            IEnumerable<Post> postCheckList = postList.Where(post => post.isChecked == true).Clone<IEnumerable<Post>>();
+            IEnumerable<Post> postCheckList = postList.Where(post => post.isChecked == true).Clone();
 
             if (postCheckList.Count() == 0)
             {
-                DispatcherService.Invoke((Action)(() =>
+                DispatcherService.Invoke(() =>
                 {
                     Module_Main.ShowMessageBox("", "작업할 게시글을 선택하십시오.");
-                }));
+                });
                 return;
             }
 
@@ -1031,26 +1031,26 @@ namespace 밴드등록기.ViewModels
                         // just this account. The remaining accounts are not processed.
                         if (!workAccount.isCert)
                         {
-                            DispatcherService.Invoke((Action)(() =>
+                            DispatcherService.Invoke(() =>
                             {
                                 Module_Main.ShowMessageBox("", "[ " + workAccount.workAccountId + " ]계정을 검증해주세요.");
-                            }));
+                            });
                             return;
                         }
 
                         if (workAccount.workAccountBandList.Count == 0)
                         {
-                            DispatcherService.Invoke((Action)(() =>
+                            DispatcherService.Invoke(() =>
                             {
                                 Module_Main.ShowMessageBox("", "[ " + workAccount.workAccountId + " ]계정의 작업 가능한 밴드가 없습니다.");
-                            }));
+                            });
                             return;
                         }
 
                         // This copy holds every post, checked or not. WorkFilter skips the
                         // unchecked ones, and postCheckList.Count() supplies the "n / total"
                         // figures.
-                        List<Post> workPostList = this.postList.ToList().Clone<List<Post>>();
+                        List<Post> workPostList = this.postList.ToList().Clone();
 
                         WorkLogModify("[ " + workAccount.workAccountId + " ]계정 백업 등록 시작합니다.");
                         AddLog("[ " + workAccount.workAccountId + " ]계정 백업 등록 시작합니다.");
@@ -1138,7 +1138,7 @@ namespace 밴드등록기.ViewModels
         {
             // All progress properties are set on the UI thread. "ing" shows step 2, "end" shows
             // step 3, and any other value returns to step 1 with blocks 2 and 3 dimmed.
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 if (status.Equals("ing"))
                 {
@@ -1161,7 +1161,7 @@ namespace 밴드등록기.ViewModels
                     this.workProgressBarBlock2 = "#61677e";
                     this.workProgressBarBlock3 = "#61677e";
                 }
-            }));
+            });
         }
 
         /// <summary>
@@ -1197,7 +1197,7 @@ namespace 밴드등록기.ViewModels
 
             // When every post is unchecked, the kept list equals the whole list. This also holds
             // for an empty list, which gets the same "select posts" message.
-            IEnumerable<Post> postNotDelList = postList.Where(post => post.isChecked == false).Clone<IEnumerable<Post>>();
+            IEnumerable<Post> postNotDelList = postList.Where(post => post.isChecked == false).Clone();
 
             if (postNotDelList.Count() == postList.Count)
             {
@@ -1213,7 +1213,7 @@ namespace 밴드등록기.ViewModels
 
             // The list is rebuilt from the kept posts and renumbered 1..n on the UI thread, since
             // it is bound.
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 this.postList.Clear();
                 foreach (Post post in postNotDelList)
@@ -1225,7 +1225,7 @@ namespace 밴드등록기.ViewModels
                 {
                     this.postList[i].idx = (i + 1).ToString();
                 }
-            }));
+            });
         }
 
         /// <summary>
@@ -1327,7 +1327,7 @@ namespace 밴드등록기.ViewModels
                 return;
             }
 
-            IEnumerable<WorkAccount> workCheckList = backWorkList.Where(work => work.isChecked == true).Clone<IEnumerable<WorkAccount>>();
+            IEnumerable<WorkAccount> workCheckList = backWorkList.Where(work => work.isChecked == true).Clone();
 
             if (workCheckList.Count() == 0)
             {
@@ -1410,7 +1410,7 @@ namespace 밴드등록기.ViewModels
         {
             // The empty text restores both the idle message and its grey colour. Other text keeps
             // whatever colour is already set.
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 if (text.Equals(string.Empty))
                 {
@@ -1421,7 +1421,7 @@ namespace 밴드등록기.ViewModels
                 {
                     this.workLogText = text;
                 }
-            }));
+            });
         }
 
         /// <summary>
@@ -1446,13 +1446,13 @@ namespace 밴드등록기.ViewModels
         /// <param name="workBandList">List(Band)</param>
         public void AnotherBandWork(Post workPost, WorkAccount workAccount, List<Band> workBandList, int postIdx, int postListCnt)
         {
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 // The wait counter is set to the number of bands in this batch. All bands move to
                 // OK or to failed together, because one PostAnotherBandWork call covers every
                 // band. For example, 3 bands with OK at 5 gives OK 8 and wait 0 on success.
                 this.postWaitStateNum = workBandList.Count.ToString();
-            }));
+            });
             Module_Main.webBrowserView = new Win_WebBrowser(this, this.backChromeWorker, false);
 
             string workBandName = string.Empty;
@@ -1473,11 +1473,11 @@ namespace 밴드등록기.ViewModels
             // the failure branch.
             if (this.backChromeWorker.PostAnotherBandWork(workAccount, workPost, workBandList) && this.backChromeWorker.linkedUrl == "1")
             {
-                DispatcherService.Invoke((Action)(() =>
+                DispatcherService.Invoke(() =>
                 {
                     this.postOkStateNum = (int.Parse(this.postOkStateNum) + int.Parse(this.postWaitStateNum)).ToString();
                     this.postWaitStateNum = "0";
-                }));
+                });
                 AddLog(postIdx + " 번째 게시글 [ " + workAccount.workAccountId + " ]계정 [ " + workBandName + " ]밴드 작업성공");
                 WorkLogModify(postIdx + " 번째 게시글 [ " + workAccount.workAccountId + " ]계정 [ " + workBandName + " ]밴드 작업성공");
                 AddLog("작업 딜레이 [ " + workAccount.workDelay + " ] 초 후 다음 글 작성");
@@ -1494,22 +1494,22 @@ namespace 밴드등록기.ViewModels
                 if (Module_Main.IsWorkStop)
                 {
                     AddLog("작업 정지");
-                    DispatcherService.Invoke((Action)(() =>
+                    DispatcherService.Invoke(() =>
                     {
                         this.postFailedStateNum = (int.Parse(this.postFailedStateNum) + int.Parse(this.postWaitStateNum)).ToString();
                         this.postWaitStateNum = "0";
-                    }));
+                    });
                     this.backChromeWorker.gchrome.container = null;
                     WorkStateStop(string.Empty);
                     workAccount.displayWorkAccountState = "작업실패";
                 }
                 else
                 {
-                    DispatcherService.Invoke((Action)(() =>
+                    DispatcherService.Invoke(() =>
                     {
                         this.postFailedStateNum = (int.Parse(this.postFailedStateNum) + int.Parse(this.postWaitStateNum)).ToString();
                         this.postWaitStateNum = "0";
-                    }));
+                    });
                     AddLog(postIdx + " 번째 게시글 [ " + workAccount.workAccountId + " ]계정 [ " + workBandName + " ]밴드 작업실패");
                     WorkLogModify(postIdx + " 번째 게시글 [ " + workAccount.workAccountId + " ]계정 [ " + workBandName + " ]밴드 작업실패");
 
@@ -1578,7 +1578,7 @@ namespace 밴드등록기.ViewModels
                     {
                         // The bound collections and properties are changed on the UI thread. The
                         // account's band list is replaced by the bands read now.
-                        DispatcherService.Invoke((Action)(() =>
+                        DispatcherService.Invoke(() =>
                         {
                             workAccount.workAccountBandList.Clear();
                             foreach (var item in bandList)
@@ -1600,7 +1600,7 @@ namespace 밴드등록기.ViewModels
                                 }
                             }
 
-                        }));
+                        });
                     }
                     AddLog("[ " + workAccount.workAccountId + " ]계정의 밴드 목록 조회 성공");
                 }
@@ -1651,13 +1651,13 @@ namespace 밴드등록기.ViewModels
                     workAccount.workAccountBand = ban;
 
                     int workPostListCnt = 1;
-                    DispatcherService.Invoke((Action)(() =>
+                    DispatcherService.Invoke(() =>
                     {
                         // The wait counter is reset for each band to the number of selected posts.
                         // For example, 4 selected posts start at wait 4, and each post then moves
                         // exactly one count to OK or failed.
                         this.postWaitStateNum = workPostCnt.ToString();
-                    }));
+                    });
 
 
                     foreach (Post workPost in workPostList)
@@ -1686,11 +1686,11 @@ namespace 밴드등록기.ViewModels
                         {
                             AddLog("[ " + workAccount.workAccountId + " ]계정 [ " + workAccount.workAccountBand.name + " ]밴드 " + workPostListCnt + " / " + workPostCnt + " 작업 성공");
                             WorkLogModify("[ " + workAccount.workAccountId + " ]계정 [ " + workAccount.workAccountBand.name + " ]밴드 " + workPostListCnt + " / " + workPostCnt + " 작업 성공");
-                            DispatcherService.Invoke((Action)(() =>
+                            DispatcherService.Invoke(() =>
                             {
                                 this.postWaitStateNum = (int.Parse(this.postWaitStateNum) - 1).ToString();
                                 this.postOkStateNum = (int.Parse(this.postOkStateNum) + 1).ToString();
-                            }));
+                            });
                             AddLog("작업 딜레이 [ " + workAccount.workDelay + " ] 초 후 다음 글 작성");
                             WorkLogModify("작업 딜레이 [ " + workAccount.workDelay + " ] 초 후 다음 글 작성");
 
@@ -1703,11 +1703,11 @@ namespace 밴드등록기.ViewModels
                             if (Module_Main.IsWorkStop)
                             {
                                 AddLog("작업 정지");
-                                DispatcherService.Invoke((Action)(() =>
+                                DispatcherService.Invoke(() =>
                                 {
                                     this.postFailedStateNum = (int.Parse(this.postFailedStateNum) + int.Parse(this.postWaitStateNum)).ToString();
                                     this.postWaitStateNum = "0";
-                                }));
+                                });
                                 this.backChromeWorker.gchrome.container = null;
                                 WorkStateStop(string.Empty);
                                 workAccount.displayWorkAccountState = "작업실패";
@@ -1748,11 +1748,11 @@ namespace 밴드등록기.ViewModels
 
                             // This runs after the delay for every non-stop failure, so wait drops
                             // by one and failed rises by one for each post.
-                            DispatcherService.Invoke((Action)(() =>
+                            DispatcherService.Invoke(() =>
                             {
                                 this.postWaitStateNum = (int.Parse(this.postWaitStateNum) - 1).ToString();
                                 this.postFailedStateNum = (int.Parse(this.postFailedStateNum) + 1).ToString();
-                            }));
+                            });
                         }
                         workPostListCnt++;
                     }
@@ -1813,8 +1813,8 @@ namespace 밴드등록기.ViewModels
             workAccount.workAccountId = this.accountId;
             workAccount.workAccountPwd = this.accountPwd;
             workAccount.workAccountLoginType = this.selectLoginType;
-            workAccount.workAccountLoginTypeList = this.loginTypeList.Clone<ObservableCollection<string>>();
-            workAccount.workDelayList = this.workDelayList.Clone<ObservableCollection<string>>();
+            workAccount.workAccountLoginTypeList = this.loginTypeList.Clone();
+            workAccount.workDelayList = this.workDelayList.Clone();
             workAccount.workDelay = this.workDelay;
 
             // The account is written to local JSON before it is added to the visible list. Its
@@ -1843,7 +1843,7 @@ namespace 밴드등록기.ViewModels
                 return;
             }
 
-            Module_Main.fileThread = new System.Threading.Thread(new System.Threading.ThreadStart(() =>
+            Module_Main.fileThread = new System.Threading.Thread(() =>
             {
                 List<string> loadTxtList = Module_Main.OpenFile("파일이 열려있거나 파일형식이 맞지 않습니다.", true);
                 if (loadTxtList == null || loadTxtList.Count == 0)
@@ -1899,21 +1899,21 @@ namespace 밴드등록기.ViewModels
                     workAccount.workAccountId = workId;
                     workAccount.workAccountPwd = workPwd;
                     workAccount.workAccountLoginType = workType;
-                    workAccount.workAccountLoginTypeList = this.loginTypeList.Clone<ObservableCollection<string>>();
-                    workAccount.workDelayList = this.workDelayList.Clone<ObservableCollection<string>>();
+                    workAccount.workAccountLoginTypeList = this.loginTypeList.Clone();
+                    workAccount.workDelayList = this.workDelayList.Clone();
                     // The delay comes from the file as it stands. It must be integer text, because
                     // later work parses it with int.Parse.
                     workAccount.workDelay = workDelay;
 
                     this.BackWorkAccountJsonSave(workAccount);
 
-                    DispatcherService.Invoke((Action)(() =>
+                    DispatcherService.Invoke(() =>
                     {
                         this.backWorkList.Add(workAccount);
-                    }));
+                    });
                 }
                 AddLog("작업 데이터 불러오기 완료하였습니다.");
-            }));
+            });
             Module_Main.fileThread.ApartmentState = System.Threading.ApartmentState.STA;
             Module_Main.fileThread.IsBackground = true;
             Module_Main.fileThread.Start();
@@ -1941,7 +1941,7 @@ namespace 밴드등록기.ViewModels
 
             // The posts are copied on the calling thread, and the save thread works only from that
             // copy.
-            List<Post> savePostList = this.postList.ToList().Clone<List<Post>>();
+            List<Post> savePostList = this.postList.ToList().Clone();
             AddLog("밴드 게시글 " + savePostList.Count.ToString() + "개 PC저장 진행합니다.");
             AddLog("저장할 파일 수가 대량일 경우 작업이 오래걸립니다. 완료 메세지가 뜰 때까지 기다려주세요.");
 
@@ -2020,11 +2020,11 @@ namespace 밴드등록기.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    DispatcherService.Invoke((Action)(() =>
+                    DispatcherService.Invoke(() =>
                     {
                         AddLog("밴드 게시글 저장 실패되었습니다.");
                         Module_Main.ShowMessageBox("", "게시글 저장을 실패하였습니다. => " + ex.ToString());
-                    }));
+                    });
                 }
             });
             Module_Main.saveThread.IsBackground = true;
@@ -2056,7 +2056,7 @@ namespace 밴드등록기.ViewModels
             {
                 // The accounts are copied at the start of the save thread. Later edits to the list
                 // do not affect the file being written.
-                List<WorkAccount> workAccountList = this.backWorkList.ToList().Clone<List<WorkAccount>>();
+                List<WorkAccount> workAccountList = this.backWorkList.ToList().Clone();
                 string saveFileName = "[ B사등록기_백업탭_" + DateTime.Now.ToString("yyyyMMddHHmm") + " ] 로컬데이터_" + workAccountList.Count.ToString() + "개";
                 Save(workAccountList, saveFileName);
                 AddLog("작업 데이터 저장 완료하였습니다.");
@@ -2114,10 +2114,10 @@ namespace 밴드등록기.ViewModels
                         }
                         break;
                 }
-                DispatcherService.Invoke((Action)(() =>
+                DispatcherService.Invoke(() =>
                 {
                     Module_Main.ShowMessageBox("", "바탕화면에 저장 완료되었습니다.");
-                }));
+                });
             }
             catch (Exception ex)
             {
@@ -2251,10 +2251,10 @@ namespace 밴드등록기.ViewModels
                 // without a usable link show a message and reset the log.
                 if (!this.backChromeWorker.GotoPostLink(this.selectPost.postLinkPath))
                 {
-                    DispatcherService.Invoke((Action)(() =>
+                    DispatcherService.Invoke(() =>
                     {
                         Module_Main.ShowMessageBox("", "해당 게시글은 미리보기로 확인할 수 없습니다.");
-                    }));
+                    });
 
                     WorkStateStop(string.Empty);
                 }
@@ -2327,7 +2327,7 @@ namespace 밴드등록기.ViewModels
             //백업탭 작업중 패쓰
             if (Module_Main.IsBackWorking()) return;
 
-            IEnumerable<WorkAccount> workDelList = backWorkList.Where(work => work.isChecked == true).Clone<IEnumerable<WorkAccount>>();
+            IEnumerable<WorkAccount> workDelList = backWorkList.Where(work => work.isChecked == true).Clone();
 
             // Only checked accounts are removed, and only after the user confirms.
             if (workDelList.Count() == 0)
@@ -2342,7 +2342,7 @@ namespace 밴드등록기.ViewModels
                 return;
             }
 
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 // Accounts are matched by tick, not by id. The inner loop breaks right after the
                 // Remove because a foreach over backWorkList cannot go on once the collection has
@@ -2380,7 +2380,7 @@ namespace 밴드등록기.ViewModels
                 {
                     this.backWorkList[i].idx = (i + 1).ToString();
                 }
-            }));
+            });
 
             // The JSON file is saved once after all removals, on the calling thread.
             JsonController.SaveBackWorkJson();
@@ -2402,7 +2402,7 @@ namespace 밴드등록기.ViewModels
                 return;
             }
 
-            Module_Main.fileThread = new System.Threading.Thread(new System.Threading.ThreadStart(() =>
+            Module_Main.fileThread = new System.Threading.Thread(() =>
             {
                 // Lines need at least three comma-separated fields, read in the order id,
                 // password, type, as the messages show. The delay is the one currently chosen on
@@ -2455,18 +2455,18 @@ namespace 밴드등록기.ViewModels
                     workAccount.workAccountId = workId;
                     workAccount.workAccountPwd = workPwd;
                     workAccount.workAccountLoginType = workType;
-                    workAccount.workAccountLoginTypeList = this.loginTypeList.Clone<ObservableCollection<string>>();
-                    workAccount.workDelayList = this.workDelayList.Clone<ObservableCollection<string>>();
+                    workAccount.workAccountLoginTypeList = this.loginTypeList.Clone();
+                    workAccount.workDelayList = this.workDelayList.Clone();
                     workAccount.workDelay = this.workDelay;
 
                     this.BackWorkAccountJsonSave(workAccount);
 
-                    DispatcherService.Invoke((Action)(() =>
+                    DispatcherService.Invoke(() =>
                     {
                         this.backWorkList.Add(workAccount);
-                    }));
+                    });
                 }
-            }));
+            });
             Module_Main.fileThread.ApartmentState = System.Threading.ApartmentState.STA;
             Module_Main.fileThread.IsBackground = true;
             Module_Main.fileThread.Start();

@@ -122,10 +122,10 @@ namespace 밴드등록기.Windows
         {
             if (!this.Dispatcher.CheckAccess())
             {
-                this.Dispatcher.Invoke((Action)(() =>
+                this.Dispatcher.Invoke(() =>
                  {
                      this.GetBrowser();
-                 }));
+                 });
             }
             return ChromeBrowser;
         }
@@ -136,10 +136,10 @@ namespace 밴드등록기.Windows
         /// </summary>
         public void PrintWorkLog(string text)
         {
-            DispatcherService.Invoke((Action)(() =>
+            DispatcherService.Invoke(() =>
             {
                 this.resultLog.Text = text;
-            }));
+            });
            
         }
 
