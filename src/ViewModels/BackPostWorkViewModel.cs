@@ -2083,7 +2083,7 @@ namespace 밴드등록기.ViewModels
             FileStream stream = new FileStream(savePath + ".csv", FileMode.Create, FileAccess.Write);
             // Encoding.Default on .NET Framework is the system ANSI code page, so non-ASCII ids
             // and passwords depend on that setting.
-            StreamWriter steamWriter = new StreamWriter(stream, Encoding.Default);
+            StreamWriter streamWriter = new StreamWriter(stream, Encoding.Default);
             try
             {
                 // FilterIndex is set to 1 above, so the CSV branch is the one that runs.
@@ -2109,7 +2109,7 @@ namespace 밴드등록기.ViewModels
 
                                 //다음 줄에 계속 작성
                                 textWrite += "\n";
-                                steamWriter.Write(textWrite);
+                                streamWriter.Write(textWrite);
                             }
                         }
                         break;
@@ -2126,7 +2126,7 @@ namespace 밴드등록기.ViewModels
             }
             finally
             {
-                steamWriter.Close();
+                streamWriter.Close();
                 stream.Close();
             }
         }

@@ -1450,33 +1450,33 @@ namespace 밴드등록기.ViewModels
                         }
 
 
-                        var WorkAccount = new WorkAccount();
+                        var workAccount = new WorkAccount();
                         // tick becomes the property name in workJObject, so it must be unique
                         // among saved accounts.
-                        WorkAccount.tick = (tick++).ToString();
-                        WorkAccount.idx = (workList.Count + 1).ToString();
-                        WorkAccount.workAccountId = id;
-                        WorkAccount.workAccountPwd = pwd;
-                        WorkAccount.workAccountLoginType = loginType;
+                        workAccount.tick = (tick++).ToString();
+                        workAccount.idx = (workList.Count + 1).ToString();
+                        workAccount.workAccountId = id;
+                        workAccount.workAccountPwd = pwd;
+                        workAccount.workAccountLoginType = loginType;
                         foreach (var post in postList)
-                            WorkAccount.displayContentList.Add(post.idx + " : " + post.postTitle);
+                            workAccount.displayContentList.Add(post.idx + " : " + post.postTitle);
 
-                        WorkAccount.workAccountLoginTypeList = loginTypeList.Clone();
-                        WorkAccount.workCntList = workCntList.Clone();
+                        workAccount.workAccountLoginTypeList = loginTypeList.Clone();
+                        workAccount.workCntList = workCntList.Clone();
                         // Imported rows take the page's current count and delay, not values from
                         // the file.
-                        WorkAccount.workCnt = workCnt;
+                        workAccount.workCnt = workCnt;
 
-                        WorkAccount.workDelayList = workDelayList.Clone();
-                        WorkAccount.workDelay = workDelay;
+                        workAccount.workDelayList = workDelayList.Clone();
+                        workAccount.workDelay = workDelay;
 
                         // The account is written to JSON before it appears in the list, and the
                         // whole work file is saved once per imported line.
-                        WorkAccountJsonSave(WorkAccount);
+                        WorkAccountJsonSave(workAccount);
 
                         DispatcherService.Invoke(() =>
                         {
-                            workList.Add(WorkAccount);
+                            workList.Add(workAccount);
                         });
                     }
                 }
@@ -2601,10 +2601,10 @@ namespace 밴드등록기.ViewModels
 
             if (workList.Count > 0)
             {
-                foreach (var workAccount in workList)
+                foreach (var work in workList)
                 {
                     // Ids are compared as exact, case-sensitive strings.
-                    if (workAccount.workAccountId.Equals(accountId))
+                    if (work.workAccountId.Equals(accountId))
                     {
                         Module_Main.ShowMessageBox(string.Empty, "이미 추가된 계정입니다.");
                         return;
@@ -2612,12 +2612,12 @@ namespace 밴드등록기.ViewModels
                 }
             }
 
-            var WorkAccount = new WorkAccount();
-            WorkAccount.tick = DateTime.Now.Ticks.ToString();
-            WorkAccount.idx = (workList.Count + 1).ToString();
-            WorkAccount.workAccountId = accountId;
-            WorkAccount.workAccountPwd = accountPwd;
-            WorkAccount.workAccountLoginType = selectLoginType;
+            var workAccount = new WorkAccount();
+            workAccount.tick = DateTime.Now.Ticks.ToString();
+            workAccount.idx = (workList.Count + 1).ToString();
+            workAccount.workAccountId = accountId;
+            workAccount.workAccountPwd = accountPwd;
+            workAccount.workAccountLoginType = selectLoginType;
 
             #region 포스트리스트
             if (postList.Count > 0)
@@ -2625,22 +2625,22 @@ namespace 밴드등록기.ViewModels
                 foreach (var post in postList)
                 {
                     // Content choices use the same "idx : title" format that WorkReady parses.
-                    WorkAccount.displayContentList.Add(post.idx + " : " + post.postTitle);
+                    workAccount.displayContentList.Add(post.idx + " : " + post.postTitle);
                 }
             }
             #endregion
 
-            WorkAccount.workAccountLoginTypeList = loginTypeList.Clone();
-            WorkAccount.workCntList = workCntList.Clone();
-            WorkAccount.workCnt = workCnt;
+            workAccount.workAccountLoginTypeList = loginTypeList.Clone();
+            workAccount.workCntList = workCntList.Clone();
+            workAccount.workCnt = workCnt;
 
-            WorkAccount.workDelayList = workDelayList.Clone();
-            WorkAccount.workDelay = workDelay;
+            workAccount.workDelayList = workDelayList.Clone();
+            workAccount.workDelay = workDelay;
 
             // 작업내역 로컬 데이터 저장
-            WorkAccountJsonSave(WorkAccount);
+            WorkAccountJsonSave(workAccount);
 
-            workList.Add(WorkAccount);
+            workList.Add(workAccount);
 
             // Only id and password are cleared. The chosen type, delay and count stay for the next
             // entry.

@@ -50,12 +50,12 @@ namespace 밴드등록기.Windows
         /// <summary>
         /// 새글작성창 
         /// </summary>
-        /// <param name="baackPostView"></param>
+        /// <param name="backPostView"></param>
         /// <param name="backChromeWorker"></param>
-        public Win_WebBrowser(BackPostWorkViewModel baackPostView, BackChromeWork backChromeWorker, bool isPreview =false)
+        public Win_WebBrowser(BackPostWorkViewModel backPostView, BackChromeWork backChromeWorker, bool isPreview =false)
         {
             this.InitializeComponent();
-            this.backPostWorkViewModel = baackPostView;
+            this.backPostWorkViewModel = backPostView;
             this.gChrome = new GChrome(this);
             this.resultLog = this.logTextBlock;
             this.gBackChromeWorker = backChromeWorker;
