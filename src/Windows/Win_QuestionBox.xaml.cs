@@ -33,7 +33,7 @@ namespace 밴드등록기.Windows
         /// <summary>
         /// Yes button. The answer goes to Module_Main.YesNo before the window closes.
         /// </summary>
-        private void IMG_CLOSE_MouseLeftButtonDown1(object sender, MouseButtonEventArgs e)
+        private void Bd_OK_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Module_Main.YesNo("Yes");
             this.Close();
@@ -41,7 +41,7 @@ namespace 밴드등록기.Windows
         /// <summary>
         /// No button. It reports "No" the same way before closing.
         /// </summary>
-        private void IMG_CLOSE_MouseLeftButtonDown2(object sender, MouseButtonEventArgs e)
+        private void Bd_Cancel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Module_Main.YesNo("No");
             this.Close();
