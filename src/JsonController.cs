@@ -38,7 +38,6 @@ namespace 밴드등록기
 
         public static void CreatePostJson()
         {
-            DateTime currentDate = DateTime.Now;
             if(File.Exists("POST.json"))
             {
                 return;
@@ -75,7 +74,6 @@ namespace 밴드등록기
 
         public static void CreateWorkJson()
         {
-            DateTime currentDate = DateTime.Now;
             if (File.Exists("WORK.json"))
             {
                 return;
@@ -108,7 +106,6 @@ namespace 밴드등록기
 
         public static void CreateBackWorkJson()
         {
-            DateTime currentDate = DateTime.Now;
             if (File.Exists("BACKWORK.json"))
             {
                 return;

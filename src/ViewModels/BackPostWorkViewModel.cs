@@ -2091,10 +2091,8 @@ namespace 밴드등록기.ViewModels
                 {
                     case 1:
                         {
-                            int idx = 0;
                             foreach (WorkAccount workAccount in workAccountList)
                             {
-                                idx++;
                                 //CSV FILE
                                 var textWrite = string.Empty;
 

@@ -1637,15 +1637,10 @@ namespace 밴드등록기.ViewModels
 
             try
             {
-                int fileIdx = saveFileDialog.FilterIndex;
-                if (fileIdx == 1)
+                if (saveFileDialog.FilterIndex == 1)
                 {
-                    int i = 0;
-
                     foreach (WorkAccount work in workAccountList)
                     {
-                        i++;
-
                         string outStr = string.Empty;
                         var loginType = work.workAccountLoginType;
                         var id = work.workAccountId;
