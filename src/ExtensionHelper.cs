@@ -20,7 +20,7 @@ public static class SystemExtension
         return JsonConvert.DeserializeObject<T>(serialized);
     }
 }
-public static class EnumableExteded
+public static class EnumerableExtended
 {
     public static void Move<T>(this List<T> list, int oldIndex, int newIndex)
     {

@@ -12,7 +12,7 @@ namespace 밴드등록기
         /// executable with the invoked link as its argument. Any failure, such as missing rights to
         /// write there, is silently ignored.
         /// </summary>
-        public static void ClassesReadRegKey()
+        public static void ClassesWriteRegKey()
         {
             try
             {

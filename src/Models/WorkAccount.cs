@@ -164,15 +164,15 @@ namespace 밴드등록기.Models
             }
         }
 
-        private bool _isWorkSucees = false;
-        public bool isWorkSucees
+        private bool _isWorkSuccess = false;
+        public bool isWorkSuccess
         {
-            get { return _isWorkSucees; }
+            get { return _isWorkSuccess; }
 
             set
             {
-                _isWorkSucees = value;
-                OnPropertyChanged("isWorkSucees");
+                _isWorkSuccess = value;
+                OnPropertyChanged("isWorkSuccess");
             }
         }
 
