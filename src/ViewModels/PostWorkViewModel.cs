@@ -1745,7 +1745,7 @@ namespace 밴드등록기.ViewModels
             //로그내역 저장하기
             try
             {
-                // 0. 기본 정보 세팅
+                // 기본 정보 세팅
                 string fileName = "[ B사등록기_작성등록탭_" + DateTime.Now.ToString("yyyyMMddHHmm") + " ] 로그내역.txt";
                 string log_Path = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory), fileName);
                 System.IO.StreamWriter logfile = System.IO.File.AppendText(log_Path);
@@ -2524,7 +2524,7 @@ namespace 밴드등록기.ViewModels
 
             try
             {
-                // 2. 키에 해당하는 value값만 가져오기
+                // 키에 해당하는 value값만 바꾸기
                 JsonController.workJObject[workAccount.tick]["workAccountLoginType"] = workAccount.workAccountLoginType;
                 JsonController.workJObject[workAccount.tick]["workAccountId"] = workAccount.workAccountId;
                 JsonController.workJObject[workAccount.tick]["workAccountPwd"] = workAccount.workAccountPwd;
