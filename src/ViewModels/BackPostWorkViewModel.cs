@@ -848,8 +848,7 @@ namespace 밴드등록기.ViewModels
 
             using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
             {
-                DialogResult DiaResult = folderDialog.ShowDialog();
-                if (DiaResult == System.Windows.Forms.DialogResult.OK)
+                if (folderDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     if (String.IsNullOrWhiteSpace(folderDialog.SelectedPath))
                     {
