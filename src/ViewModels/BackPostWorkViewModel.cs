@@ -533,7 +533,7 @@ namespace 밴드등록기.ViewModels
             {
                 if (_OptionBoxCloseCommand == null)
                 {
-                    _OptionBoxCloseCommand = new RelayCommand(param => this.OptionVisiblity("Visible"));
+                    _OptionBoxCloseCommand = new RelayCommand(param => this.OptionVisibility("Visible"));
                 }
                 return _OptionBoxCloseCommand;
             }
@@ -547,7 +547,7 @@ namespace 밴드등록기.ViewModels
             {
                 if (_WorkOptionCommand == null)
                 {
-                    _WorkOptionCommand = new RelayCommand(param => this.OptionVisiblity(optionBoxVisible));
+                    _WorkOptionCommand = new RelayCommand(param => this.OptionVisibility(optionBoxVisible));
                 }
                 return _WorkOptionCommand;
             }
@@ -2264,13 +2264,13 @@ namespace 밴드등록기.ViewModels
         /// <summary>
         /// 옵션 박스
         /// </summary>
-        /// <param name="visiblity"></param>
-        public void OptionVisiblity(string visiblity)
+        /// <param name="visibility"></param>
+        public void OptionVisibility(string visibility)
         {
             // The argument is the current state, so this works as a toggle. "Hidden" opens the box
             // unless work is running, and any other value closes it. OptionBoxCloseCommand passes
             // "Visible" to always close.
-            if (visiblity.Equals("Hidden"))
+            if (visibility.Equals("Hidden"))
             {
                 if (Module_Main.IsBackWorking())
                 {

@@ -846,9 +846,9 @@ namespace 밴드등록기.ViewModels
             {
                 if (_OptionBoxCloseCommand == null)
                 {
-                    // This always passes "Visible", so OptionVisiblity takes its else branch and
+                    // This always passes "Visible", so OptionVisibility takes its else branch and
                     // hides the box.
-                    _OptionBoxCloseCommand = new RelayCommand(param => OptionVisiblity("Visible"));
+                    _OptionBoxCloseCommand = new RelayCommand(param => OptionVisibility("Visible"));
                 }
 
                 return _OptionBoxCloseCommand;
@@ -864,7 +864,7 @@ namespace 밴드등록기.ViewModels
                 {
                     // This passes the current value, so the box toggles. Hidden opens it, unless
                     // work is running. Any other value hides it.
-                    _WorkOptionCommand = new RelayCommand(param => OptionVisiblity(optionBoxVisible));
+                    _WorkOptionCommand = new RelayCommand(param => OptionVisibility(optionBoxVisible));
                 }
 
                 return _WorkOptionCommand;
@@ -1762,12 +1762,12 @@ namespace 밴드등록기.ViewModels
         }
 
         /// <summary>
-        /// 옵션 팝업 visiblity 변경
+        /// 옵션 팝업 visibility 변경
         /// </summary>
-        public void OptionVisiblity(string visiblity)
+        public void OptionVisibility(string visibility)
         {
             // Opening is refused while work runs. Closing is always allowed.
-            if (visiblity.Equals("Hidden"))
+            if (visibility.Equals("Hidden"))
             {
 
                 if (Module_Main.IsWorking()) return;
